@@ -22,6 +22,7 @@ using System.Text.RegularExpressions;
 using LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.Administracion_de_Monedas;
 using LORVAVEX.MINETRA.Satelites.ConteNET.ContaNetCore.DataAccess;
 using LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Properties;
+using xCNC140010 = LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.ImportXmlFilesForm;
 
 namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Clasess
 {
@@ -152,8 +153,9 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Clasess
 
                     #region ConteNET Ralberio
 
-                    // CN10 is accepted and does nothing.
+                    // CN10 opens the bank statement import.
                     case "CN10":
+                        PerformForm(new xCNP100010());
                         break;
                     case "CN11":
                         PerformForm(new LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.Dalnolio.xCNP110010());

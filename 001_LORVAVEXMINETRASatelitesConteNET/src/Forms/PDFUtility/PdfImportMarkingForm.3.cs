@@ -95,6 +95,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
                             LoadingSplash.BringToFront();
                             break;
                         case "SETDATASOURCEEXCEL":
+                        {
                             FieldMarkcomboBoxEdit.Properties.Items.Clear();
                             ImportComboBoxEdit.Properties.Items.Clear();
                             DateComboBoxEdit.Properties.Items.Clear();
@@ -150,6 +151,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
                             };
                             frmConfiguracion.ShowDialog();
                             break;
+                        }
                         case "SETMARKPDFVALUE":
                             // IntValue is used as an index into dtReport.Rows, so it must be a row
                             // position in the current table, not a grid row handle.
