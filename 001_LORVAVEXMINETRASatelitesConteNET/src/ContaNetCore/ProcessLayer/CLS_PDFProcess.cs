@@ -87,8 +87,9 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.ContaNetCore.ProcessLayer
                             Draw(graphics, height, drawing);
                     }
                 }
+                int count = output.PageCount;
                 output.Save(target);
-                return output.PageCount;
+                return count;
             }
         }
 
