@@ -2,6 +2,7 @@ using System;
 using System.Configuration;
 using System.Linq;
 using System.Windows.Forms;
+using LORVAVEX.MINETRA.Globalization.Cultural.BusinessLayer;
 using LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Clasess;
 using LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Properties;
 using LORVAVEX.PROCNASA.GLOBAL;
@@ -24,6 +25,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms
             }
 
             Application.EnableVisualStyles();
+            System.Threading.Thread.CurrentThread.CurrentCulture = CLS_Cultural.Culture;
             LoadConfig();
             CreateMenuOptions(args).PerformOption();
         }

@@ -105,6 +105,7 @@ namespace DevExpress.XtraBars.Ribbon
         {
             Dock = DockStyle.Top;
             Height = 120;
+            Visible = false;
             Pages.Changed = Rebuild;
             Controls.Add(tabs);
         }
@@ -125,6 +126,7 @@ namespace DevExpress.XtraBars.Ribbon
         public void Rebuild()
         {
             if (initCount > 0) return;
+            Visible = Pages.Count > 0;
             tabs.TabPages.Clear();
             foreach (RibbonPage page in Pages)
             {

@@ -84,6 +84,7 @@ namespace LORVAVEX.MINETRA.WinForms.eBook
                 Text = book.Name;
                 BookDataset = new CLS_BookDataset(book.HeaderTableName, "num_doc > 0");
                 RecordGrid.DataSource = BookDataset.HeaderTable;
+                RecordGrid.Columns["num_doc"].ReadOnly = true;
             }
             catch (System.Exception ex)
             {
@@ -96,6 +97,7 @@ namespace LORVAVEX.MINETRA.WinForms.eBook
             try
             {
                 RecordGrid.EndEdit();
+                BindingContext[BookDataset.HeaderTable].EndCurrentEdit();
                 BookDataset.Update();
                 SetProgramMessage("Registro guardado.");
             }
