@@ -104,7 +104,7 @@ namespace ConteNET.Tests
         {
             Search();
             marking.ResolveDuplicate(2, marking.PDFSearchResults.First(r => r.Id == 2));
-            List<CLS_MarkingConfiguration_Info> marks = workPaper.Rows.Cast<DataRow>().Select(r => new CLS_MarkingConfiguration_Info() { Id = (int)r["No"], Text = "BAN" + r["No"], Mark = new CLS_Mark() { Position = CLS_PDFUtility.Posicion.Derecha } }).ToList();
+            List<CLS_MarkingConfiguration_Info> marks = workPaper.Rows.Cast<DataRow>().Select(r => new CLS_MarkingConfiguration_Info() { Id = (int)r["No"], Text = "BAN" + r["No"], Mark = new CLS_Mark() { Position = CLS_PDFUtility.Posicion.Derecha, isRow = true } }).ToList();
             string all = Path.Combine(folder, "todas"), only = Path.Combine(folder, "marcas");
             Directory.CreateDirectory(all);
             Directory.CreateDirectory(only);
@@ -114,10 +114,10 @@ namespace ConteNET.Tests
             {
                 Assert.Equal(2, document.NumberOfPages);
                 var words = document.GetPage(1).GetWords().ToList();
-                var amount = words.Single(w => w.Text == "1,500.00");
+                var balance = words.Single(w => w.Text == "8,500.00");
                 var mark = words.Single(w => w.Text == "BAN1");
-                Assert.True(Math.Abs(mark.BoundingBox.Bottom - amount.BoundingBox.Bottom) < 3);
-                Assert.True(mark.BoundingBox.Left > amount.BoundingBox.Right);
+                Assert.True(Math.Abs(mark.BoundingBox.Bottom - balance.BoundingBox.Bottom) < 1);
+                Assert.True(mark.BoundingBox.Left > balance.BoundingBox.Right);
             }
             marking.MarkPDF(only, marking.dtFiles, marks, true, true);
             using (PdfDocument document = PdfDocument.Open(Path.Combine(only, "222_Marcado.pdf")))

@@ -429,9 +429,9 @@ namespace DevExpress.XtraGrid.Views.Grid
                 grid.Columns.Add(gridColumn);
                 column.Apply();
             }
+            grid.DataSource = dataSource;
             foreach (GridColumn column in Columns.Where(c => c.VisibleIndex >= 0).OrderBy(c => c.VisibleIndex))
                 column.Column.DisplayIndex = Math.Min(column.VisibleIndex, grid.Columns.Count - 1);
-            grid.DataSource = dataSource;
         }
 
         public int FocusedRowHandle

@@ -104,14 +104,14 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.ContaNetCore.ProcessLayer
             XFontStyleEx style = (d.Bold ? XFontStyleEx.Bold : 0) | (d.Italic ? XFontStyleEx.Italic : 0) | (d.Underline ? XFontStyleEx.Underline : 0) | (d.Strikeout ? XFontStyleEx.Strikeout : 0);
             XFont font = new XFont(d.FontName ?? "Arial", d.FontSize > 0 ? d.FontSize : 10, style);
             XSize size = graphics.MeasureString(d.Text, font);
-            double top = pageHeight - d.Y - size.Height;
+            double baseLine = pageHeight - d.Y, top = baseLine - size.Height * 0.8;
             if (d.BackgroundColor != 0)
                 graphics.DrawRectangle(new XSolidBrush(Color(d.BackgroundColor, 90)), d.LineLeft - 2, pageHeight - d.LineTop - 2, d.LineRight - d.LineLeft + 4, d.LineTop - d.LineBottom + 4);
             if (d.RowUnderlineColor != 0)
                 graphics.DrawLine(new XPen(Color(d.RowUnderlineColor, 255), 1), d.LineLeft, pageHeight - d.LineBottom + 2, d.LineRight, pageHeight - d.LineBottom + 2);
             if (d.HighlightColor != 0)
                 graphics.DrawRectangle(new XSolidBrush(Color(d.HighlightColor, 120)), d.X, top, size.Width, size.Height);
-            graphics.DrawString(d.Text, font, new XSolidBrush(Color(d.TextColor == 0 ? System.Drawing.Color.Red.ToArgb() : d.TextColor, 255)), new XRect(d.X, top, size.Width, size.Height), XStringFormats.TopLeft);
+            graphics.DrawString(d.Text, font, new XSolidBrush(Color(d.TextColor == 0 ? System.Drawing.Color.Red.ToArgb() : d.TextColor, 255)), new XPoint(d.X, baseLine), XStringFormats.BaseLineLeft);
         }
     }
 

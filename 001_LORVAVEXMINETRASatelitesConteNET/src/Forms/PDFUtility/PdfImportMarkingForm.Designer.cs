@@ -135,7 +135,13 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
 
         static void AddConfigRow(TableLayoutPanel panel, string caption, Control control)
         {
-            control.Dock = DockStyle.Fill;
+            if (panel.ColumnStyles.Count == 0)
+            {
+                panel.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
+                panel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
+            }
+            panel.RowStyles.Add(new RowStyle(SizeType.AutoSize));
+            control.Anchor = control is Button ? AnchorStyles.Left : AnchorStyles.Left | AnchorStyles.Right;
             panel.Controls.Add(new Label() { Text = caption, AutoSize = true, Anchor = AnchorStyles.Left }, 0, panel.RowCount);
             panel.Controls.Add(control, 1, panel.RowCount);
             panel.RowCount++;

@@ -76,7 +76,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.ContaNetCore.BusinessLayer.PDFUtil
                 DataRow newRow = converted.NewRow();
                 newRow["No"] = number;
                 foreach (DataColumn column in table.Columns)
-                    newRow[column.ColumnName] = row[column] == DBNull.Value || row[column] == null ? (object)DBNull.Value : (column.DataType == typeof(object) ? Convert.ToString(row[column], CultureInfo.InvariantCulture) : row[column]);
+                    newRow[column.ColumnName] = row[column] == DBNull.Value || row[column] == null ? (object)DBNull.Value : (column.DataType == typeof(object) ? Convert.ToString(row[column]) : row[column]);
                 newRow["Seleccion"] = false;
                 newRow["OrdenDeBusqueda"] = number.ToString();
                 newRow["MarcaEnPDF"] = string.Empty;
@@ -116,7 +116,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.ContaNetCore.BusinessLayer.PDFUtil
                 DataTable duplicates = new DataTable("Duplicados");
                 duplicates.Columns.Add("No", typeof(int));
                 duplicates.Columns.Add("Cuenta", typeof(string));
-                duplicates.Columns.Add("Importe", typeof(string));
+                duplicates.Columns.Add("Renglon", typeof(string));
                 duplicates.Columns.Add("Coincidencias", typeof(int));
                 Dictionary<string, List<CLS_PDFLine>> cache = new Dictionary<string, List<CLS_PDFLine>>();
                 int found = 0;
@@ -235,13 +235,13 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.ContaNetCore.BusinessLayer.PDFUtil
             CLS_Mark style = mark.Mark ?? new CLS_Mark();
             double left = style.isRow ? result.LineLeft : result.Left, right = style.isRow ? result.LineRight : result.Right;
             double size = style.FontSize > 0 ? style.FontSize : 10, width = mark.Text.Length * size * 0.6;
-            double x = right + 6, y = result.Bottom;
+            double x = right + size, y = result.Bottom;
             switch (style.Position)
             {
-                case CLS_PDFUtility.Posicion.Izquierda: x = left - width - 6; break;
+                case CLS_PDFUtility.Posicion.Izquierda: x = left - width - size; break;
                 case CLS_PDFUtility.Posicion.Arriba: x = left; y = result.Top + 2; break;
                 case CLS_PDFUtility.Posicion.Abajo: x = left; y = result.Bottom - size - 2; break;
-                case CLS_PDFUtility.Posicion.Seleccionar_Página: x = result.LineRight + 6; break;
+                case CLS_PDFUtility.Posicion.Seleccionar_Página: x = result.LineRight + size; break;
             }
             return new CLS_PDFDrawing()
             {
