@@ -183,8 +183,6 @@ namespace DevExpress.XtraEditors
         public object EditValue { get { return box.Text; } set { box.Text = Convert.ToString(value); } }
         public event EventHandler EditValueChanged;
         public event ButtonPressedEventHandler ButtonClick;
-        /// <summary>Raises ButtonClick as a press of the edit's button does.</summary>
-        public void PerformClick() { button.PerformClick(); }
     }
 
     public class ComboBoxEdit : ComboBox
@@ -215,20 +213,28 @@ namespace DevExpress.XtraEditors
             DropDownStyle = ComboBoxStyle.DropDownList;
             PropertiesCore = properties;
             properties.Changed += (s, e) => Bind();
-            SelectedIndexChanged += (s, e) => EditValueChanged?.Invoke(this, EventArgs.Empty);
+            SelectedIndexChanged += (s, e) => { if (!binding) EditValueChanged?.Invoke(this, EventArgs.Empty); };
         }
+
+        bool binding;
 
         protected RepositoryItemLookUpEdit PropertiesCore { get; }
         public RepositoryItemLookUpEdit Properties { get { return PropertiesCore; } }
         public object MenuManager { get; set; }
         public event EventHandler EditValueChanged;
 
+        /// <summary>Lists the data source with no row chosen, as the editor's value starts empty.</summary>
         void Bind()
         {
-            DisplayMember = PropertiesCore.DisplayMember ?? string.Empty;
-            ValueMember = PropertiesCore.ValueMember ?? string.Empty;
-            DataSource = PropertiesCore.DataSource;
-            SelectedIndex = -1;
+            binding = true;
+            try
+            {
+                DisplayMember = PropertiesCore.DisplayMember ?? string.Empty;
+                ValueMember = PropertiesCore.ValueMember ?? string.Empty;
+                DataSource = PropertiesCore.DataSource;
+                SelectedIndex = -1;
+            }
+            finally { binding = false; }
         }
 
         public object EditValue

@@ -151,10 +151,7 @@ namespace DevExpress.XtraGrid.Views.Layout
 namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 {
     /// <summary>Hit information of the grid view; the program only imports its namespace.</summary>
-    public class GridHitInfo
-    {
-        public int RowHandle { get; set; }
-    }
+    public class GridHitInfo { }
 }
 
 namespace DevExpress.XtraGrid.Columns
@@ -232,8 +229,6 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
         public bool ColumnAutoWidth { get; set; } = true;
         public bool ShowViewCaption { get; set; }
-        public bool ShowGroupPanel { get; set; } = true;
-        public bool ShowFooter { get; set; }
     }
 
     public class GridOptionsPrint
@@ -250,7 +245,6 @@ namespace DevExpress.XtraGrid.Views.Grid
     public class GridOptionsBehavior
     {
         public bool AutoPopulateColumns { get; set; } = true;
-        public bool Editable { get; set; } = true;
     }
 
     public enum GridMultiSelectMode { RowSelect, CellSelect, CheckBoxRowSelect }

@@ -23,7 +23,6 @@ namespace DevExpress.Utils
     {
         public bool UseFont { get; set; }
         public bool UseImage { get; set; }
-        public bool UseBackColor { get; set; }
     }
 
     public class AppearanceObject
