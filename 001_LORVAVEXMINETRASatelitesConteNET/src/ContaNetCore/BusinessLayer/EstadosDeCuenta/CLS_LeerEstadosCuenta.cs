@@ -2,15 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Text;
 using System.Text.RegularExpressions;
 using LORVAVEX.MINETRA.Satelites.ConteNET.ContaNetCore.BusinessLayer;
 using LORVAVEX.MINETRA.Satelites.ConteNET.ContaNetCore.DataAccess;
 using LORVAVEX.MINETRA.Satelites.ConteNET.ContaNetCore.EntityLayer;
 using LORVAVEX.MINETRA.Satelites.ConteNET.ContaNetCore.EntityLayer.EstadosDeCuenta;
 using Newtonsoft.Json.Linq;
-using UglyToad.PdfPig;
-using UglyToad.PdfPig.Content;
+using LORVAVEX.MINETRA.Satelites.ConteNET.ContaNetCore.ProcessLayer;
 
 namespace LORVAVEX.MINETRA.Satelites.ConteNET.ContaNetCore.BusinessLayer.EstadosDeCuenta
 {
@@ -46,16 +44,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.ContaNetCore.BusinessLayer.Estados
             string name = System.IO.Path.GetFileNameWithoutExtension(path).ToUpperInvariant();
             if (!BankCodes.Any(code => name.Contains(code)))
                 return string.Empty;
-            StringBuilder text = new StringBuilder();
-            using (PdfDocument document = PdfDocument.Open(path))
-            {
-                foreach (Page page in document.GetPages())
-                {
-                    foreach (var line in page.GetWords().GroupBy(w => Math.Round(w.BoundingBox.Bottom)).OrderByDescending(g => g.Key))
-                        text.AppendLine(string.Join(" ", line.OrderBy(w => w.BoundingBox.Left).Select(w => w.Text)));
-                }
-            }
-            return text.ToString();
+            return string.Join(Environment.NewLine, CLS_PDFProcess.ReadLines(path).Select(line => line.Text));
         }
 
         /// <summary>Los movimientos del texto como JSON; "{}" cuando no hay ninguno.</summary>
