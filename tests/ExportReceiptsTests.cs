@@ -34,10 +34,10 @@ namespace ConteNET.Tests
         public void VerificationCreatesTheReportRoutines()
         {
             CLS_Reports_BAL reports = new CLS_Reports_BAL();
-            db.Sql("DROP FUNCTION IF EXISTS SP_RPT_REPORTECOMPROBANTES_GMAESTRASAT_2EXCEL(int, varchar, varchar, varchar, int)");
+            reports.VerifyDefaultProceduresRepComprobantesgMaestra();
+            db.Sql("DROP FUNCTION SP_RPT_REPORTECOMPROBANTES_GMAESTRASAT_2EXCEL(int, varchar, varchar, varchar, int); DROP FUNCTION fnt_ObtenImpuestosRetenidos(varchar)");
             Assert.False(reports.verifyIfStoredExists(Routines[0]));
             reports.VerifyDefaultProceduresRepComprobantesgMaestra();
-            reports.VerifyDefaultFunctionsImpuestos();
             Assert.All(Routines, name => Assert.True(reports.verifyIfStoredExists(name), name));
         }
 

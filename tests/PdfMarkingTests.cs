@@ -70,6 +70,8 @@ namespace ConteNET.Tests
         public void FindMarksFoundAbsentAndRepeatedMovements()
         {
             marking.TemplatesPDFInfo.Templates[0].Fields[0].Name = "Fecha";
+            Assert.Equal(new[] { "Estado de cuenta" }, marking.LoadTemplates());
+            Assert.Equal("Fecha", marking.TemplatesPDFInfo.Templates[0].Fields[0].Name);
             Search();
             Assert.Equal(new[] { true, true, false, true }, events.Where(e => e.StepCustom == "MARKROW").Select(e => e.BoolValue));
             CLS_BackgroundResponseInfo finished = events.Last();

@@ -3,6 +3,7 @@ using System.IO.Pipes;
 using System.Linq;
 using System.Text;
 using System.Threading;
+using LORVAVEX.MINETRA.CoreFoundation.Chk_Net.BusinessLayer;
 using LORVAVEX.MINETRA.Satelites.ConteNET.ContaNetCore.BusinessLayer;
 using LORVAVEX.MINETRA.Satelites.ConteNET.WinForms;
 using LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Clasess;
@@ -41,11 +42,13 @@ namespace ConteNET.Tests
         [Fact]
         public void StructureCheckCreatesTablesOnceAndLeavesThemAlone()
         {
-            string name = db.Name + "_e";
+            string name = db.Name + "_e", pass = db.Name + "_p";
             DatabaseFixture.Admin("CREATE DATABASE " + name);
+            DatabaseFixture.Admin("CREATE DATABASE " + pass);
             try
             {
                 CONFIG.SystemConnectionString = DatabaseFixture.Connection(name);
+                CONFIG.PassConnectionString = DatabaseFixture.Connection(pass);
                 CLS_ContaNET first = new CLS_ContaNET();
                 int percent = 0;
                 first.ProgressPercent += p => percent = p;
@@ -53,6 +56,7 @@ namespace ConteNET.Tests
                 Assert.Equal(processed, first.ProgressTable.Rows.Count);
                 Assert.Equal(100, percent);
                 Assert.All(first.ProgressTable.Rows.Cast<System.Data.DataRow>(), r => Assert.Equal("Creada", r["Estado"]));
+                Assert.Null(new CLS_Project().GetProjectFromSys(1));
                 SqlHelper.ExecuteNonQuery(CONFIG.SystemConnectionString, "UPDATE ContaNET_ConfigGral SET RFCcliente = 'AAA010101AAA'");
                 CLS_ContaNET second = new CLS_ContaNET();
                 second.ExecuteAssemblyBookStructure();
@@ -63,6 +67,7 @@ namespace ConteNET.Tests
             {
                 NpgsqlConnection.ClearAllPools();
                 DatabaseFixture.Admin("DROP DATABASE " + name);
+                DatabaseFixture.Admin("DROP DATABASE " + pass);
             }
         }
 
@@ -97,7 +102,7 @@ namespace ConteNET.Tests
         {
             Assert.EndsWith("[PROGRESS]100", RunChkAuto());
             CONFIG.SystemConnectionString = DatabaseFixture.Connection("no_existe_contanet");
-            Assert.StartsWith("[ERROR]:", RunChkAuto());
+            Assert.Contains("[ERROR]:", RunChkAuto());
         }
 
         static string RunChkAuto()

@@ -67,7 +67,7 @@ namespace DevExpress.XtraGrid
             {
                 ClosedXML.Excel.IXLWorksheet sheet = book.Worksheets.Add("Hoja1");
                 for (int c = 0; c < columns.Count; c++)
-                    sheet.Cell(1, c + 1).Value = columns[c].HeaderText;
+                    sheet.Cell(1, c + 1).SetValue(columns[c].HeaderText);
                 int r = 2;
                 foreach (DataGridViewRow row in Grid.Rows)
                 {
@@ -75,7 +75,7 @@ namespace DevExpress.XtraGrid
                     for (int c = 0; c < columns.Count; c++)
                     {
                         object value = row.Cells[columns[c].Index].Value;
-                        if (value != null && value != DBNull.Value) sheet.Cell(r, c + 1).Value = value;
+                        if (value != null && value != DBNull.Value) sheet.Cell(r, c + 1).SetValue(value);
                     }
                     r++;
                 }

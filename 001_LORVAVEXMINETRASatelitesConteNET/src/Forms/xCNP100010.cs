@@ -170,7 +170,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
         {
             try
             {
-                if (ListPath == null)
+                if (ListPath.Count == 0)
                     throw new Exception(String.Format("No se encontraron archivos en la tabla"));
                 CLS_LeerEstadosCuenta leerEstadosCuenta = new CLS_LeerEstadosCuenta();
                 Callback.RunMethod(new Thread(() => ImportPDF(leerEstadosCuenta)));

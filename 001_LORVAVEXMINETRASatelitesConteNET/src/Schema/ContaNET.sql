@@ -1,11 +1,8 @@
 -- Schema and seed rows of ContaNET on PostgreSQL. The structure check (CN00, CHKAUTO, CNCNI)
 -- runs each block below when its table or function is missing. A block starts with a line
--- "-- <MODULE> <TABLE|FUNCTION> <name>".
+-- "-- <MODULE> <TABLE|FUNCTION> <name>"; one ending in PASS goes to the projects database (DbPass).
 
--- CONTANET FUNCTION isnull
-CREATE OR REPLACE FUNCTION isnull(anyelement, anyelement) RETURNS anyelement LANGUAGE sql IMMUTABLE AS $$ SELECT COALESCE($1, $2) $$;
-
--- CONTANET TABLE Proyectos
+-- CONTANET TABLE Proyectos PASS
 CREATE TABLE Proyectos (Id serial PRIMARY KEY, IdSerial int NOT NULL DEFAULT 0, ConfigurationName varchar(100), EbookDatabase varchar(100), PasswordDatabase varchar(100), EstuderDatabase varchar(100), PasswordServer varchar(100), PasswordUser varchar(100), PasswordPassword varchar(100), LicenseObjectId varchar(100), LicenseSerial varchar(100));
 
 -- CONTANET TABLE eBooks

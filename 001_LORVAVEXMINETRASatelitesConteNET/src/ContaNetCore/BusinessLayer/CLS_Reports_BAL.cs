@@ -51,9 +51,8 @@ LANGUAGE sql STABLE AS $$
 
         public void VerifyDefaultProceduresRepComprobantesgMaestra()
         {
-            // The report calls the tax functions, so they are created first when missing.
-            if (!verifyIfStoredExists("fnt_ObtenIvaTrasladado"))
-                VerifyDefaultFunctionsImpuestos();
+            // The report calls the tax functions, so they are created (or replaced) first.
+            VerifyDefaultFunctionsImpuestos();
             SqlHelper.ExecuteNonQuery(CONFIG.SystemConnectionString, ProcedureRepComprobantes);
         }
 

@@ -55,8 +55,8 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.ContaNetCore.BusinessLayer.PDFUtil
 
         public List<string> LoadTemplates()
         {
-            TemplatesPDFInfo = CLS_PDFUtility.LoadConfig<CLS_PDFUtility.TemplatesPDFInfo>(CLS_PDFUtility.FileNameConfigTemplateExcel);
-            return TemplatesPDFInfo.Templates.Select(t => t.TemplateName).ToList();
+            CLS_PDFUtility.TemplatesPDFInfo templates = CLS_PDFUtility.LoadConfig<CLS_PDFUtility.TemplatesPDFInfo>(CLS_PDFUtility.FileNameConfigTemplateExcel);
+            return templates.Templates.Select(t => t.TemplateName).ToList();
         }
 
         /// <summary>El papel de trabajo con No, Seleccion, OrdenDeBusqueda, MarcaEnPDF y Encontrado.</summary>
