@@ -102,7 +102,7 @@ namespace ConteNET.Tests
         {
             Assert.EndsWith("[PROGRESS]100", RunChkAuto());
             CONFIG.SystemConnectionString = DatabaseFixture.Connection("no_existe_contanet");
-            Assert.Contains("[ERROR]:", RunChkAuto());
+            Assert.Matches(@"^(\[PROGRESS\]\d+)*\[ERROR\]:", RunChkAuto());
         }
 
         static string RunChkAuto()
