@@ -69,6 +69,8 @@ namespace ConteNET.Tests
             Directory.CreateDirectory(other);
             string bad = Path.Combine(other, "BNX.pdf");
             File.Copy(good, bad);
+            string sameName = Path.Combine(other, "042021_SAN.pdf");
+            TestPdf.Create(sameName, "ESTADO DE CUENTA", "SIN MOVIMIENTOS");
             using (xCNP100010 form = new xCNP100010())
             using (new DialogAnswerer(DialogResult.OK))
             {
@@ -79,7 +81,7 @@ namespace ConteNET.Tests
                     dt.Columns.Add(column);
                 Reflect.Set(form, "dt", dt);
                 ArrayList paths = Reflect.Get<ArrayList>(form, "ListPath");
-                foreach (string path in new[] { good, bad })
+                foreach (string path in new[] { good, bad, sameName })
                 {
                     paths.Add(path);
                     Reflect.Call(form, "LoadDocumentInfo", Path.GetFileName(path), dt);
@@ -90,6 +92,7 @@ namespace ConteNET.Tests
                 Assert.Equal(new object[] { "100", "OK" }, new[] { dt.Rows[0]["Estatus"], dt.Rows[0]["Mensaje"] });
                 Assert.Equal("70", dt.Rows[1]["Estatus"]);
                 Assert.NotEqual("OK", dt.Rows[1]["Mensaje"]);
+                Assert.Equal(new object[] { "30", "El proceso de conversión no retornó datos" }, new[] { dt.Rows[2]["Estatus"], dt.Rows[2]["Mensaje"] });
             }
             DataTable saved = db.Query("SELECT RFC, EstadoCuentaJSON FROM EstadosDeCuenta WHERE Anio = 2021 AND Mes = 4");
             Assert.Equal("AAA010101AAA", saved.Rows[0]["RFC"]);

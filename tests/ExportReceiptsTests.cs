@@ -1,6 +1,8 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using ClosedXML.Excel;
 using LORVAVEX.MINETRA.Satelites.ContaNET.ContaNetCore.BusinessLayer;
@@ -67,6 +69,8 @@ namespace ConteNET.Tests
             table.Rows.Add("U1", new DateTime(2021, 3, 5), 1060.25);
             table.Rows.Add("U2", new DateTime(2021, 3, 20), 580.0);
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xlsx");
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("es-ES");
             using (xPort2ExcelFromSP form = new xPort2ExcelFromSP())
             using (new DialogAnswerer(DialogResult.No))
             {
@@ -74,6 +78,7 @@ namespace ConteNET.Tests
                 Application.DoEvents();
                 Reflect.Call(form, "Callback_GralCallBack", form, new CLS_BackgroundResponse() { Response = new CLS_BackgroundResponseInfo() { StepCustom = "DATATABLE2EXCEL_OPENXML", Obj = table, StrValue = file } });
             }
+            Thread.CurrentThread.CurrentCulture = culture;
             using (XLWorkbook book = new XLWorkbook(file))
             {
                 IXLWorksheet sheet = book.Worksheet(1);

@@ -46,8 +46,8 @@ namespace ConteNET.Tests
             return path;
         }
 
-        /// <summary>Imports the file as the form does after the file dialog, answering its questions.</summary>
-        static string Import(string path, int type, DialogResult answer, out System.Collections.Generic.List<string> messages)
+        /// <summary>Imports the file as the form does after the file dialog, answering its questions; then types the given path.</summary>
+        static string Import(string path, int type, DialogResult answer, out System.Collections.Generic.List<string> messages, string typed = null)
         {
             using (ImportXmlFilesForm form = new ImportXmlFilesForm())
             using (DialogAnswerer answerer = new DialogAnswerer(answer))
@@ -58,7 +58,10 @@ namespace ConteNET.Tests
                 Reflect.Get<DevExpress.XtraEditors.LookUpEdit>(form, "MeslookUpEdit").EditValue = 3;
                 Reflect.Get<DevExpress.XtraEditors.LookUpEdit>(form, "AniolookUpEdit").EditValue = 2021;
                 Reflect.Set(form, "ExcelData", CLS_Excel.GetExcelData(path));
+                Reflect.Set(form, "ExcelFileName", path);
                 Reflect.Get<DevExpress.XtraEditors.ButtonEdit>(form, "buttonEdit1").Text = path;
+                if (typed != null)
+                    Reflect.Get<DevExpress.XtraEditors.ButtonEdit>(form, "buttonEdit1").Text = typed;
                 messages = answerer.Texts;
                 return Reflect.Get<TextBox>(form, "memoEdit2").Text;
             }
@@ -70,7 +73,8 @@ namespace ConteNET.Tests
         public void ImportsFoliosThenReplacesThePeriodWhenAsked()
         {
             System.Collections.Generic.List<string> messages;
-            Assert.Equal("Archivo auxiliar de folios guardado.", Import(Workbook(FolioColumns, Rfc, Rfc, Rfc), 0, DialogResult.Yes, out messages));
+            Assert.Equal("Archivo auxiliar de folios guardado.", Import(Workbook(FolioColumns, Rfc, Rfc, Rfc), 0, DialogResult.Yes, out messages, "otro.xlsx"));
+            Assert.DoesNotContain(messages, m => m.StartsWith("Ya existe información previamente importada"));
             Assert.Equal(3, Count("ContaNET_AuxFolios"));
             Assert.Equal(1500.5, Convert.ToDouble(db.Query("SELECT CompNalMontoTotal FROM ContaNET_AuxFolios LIMIT 1").Rows[0][0]));
             Assert.Equal(new DateTime(2021, 3, 15), db.Query("SELECT Fecha FROM ContaNET_AuxFolios LIMIT 1").Rows[0][0]);

@@ -27,6 +27,12 @@ namespace ConteNET.Tests
             callBack.GralCallBack += (s, e) => events.Add(e.Response);
             marking = new CLS_MarkingPDF() { CallBack = callBack, TemplatesPDFInfo = CLS_PDFUtility.LoadConfig<CLS_PDFUtility.TemplatesPDFInfo>(CLS_PDFUtility.FileNameConfigTemplateExcel) };
             marking.CreateTableFilesExcel();
+            workPaper = marking.ConvertData(Sheet());
+            marking.GetEstadosCuentaExcel(workPaper, "Cuenta");
+        }
+
+        static DataTable Sheet()
+        {
             DataTable sheet = new DataTable();
             foreach (string column in new[] { "Cuenta", "Fecha", "Importe" })
                 sheet.Columns.Add(column, typeof(object));
@@ -34,8 +40,7 @@ namespace ConteNET.Tests
             sheet.Rows.Add("111", "12/03/2021", "2300.50");
             sheet.Rows.Add("111", "20/03/2021", "999.99");
             sheet.Rows.Add("222", "07/03/2021", "450.00");
-            workPaper = marking.ConvertData(sheet);
-            marking.GetEstadosCuentaExcel(workPaper, "Cuenta");
+            return sheet;
         }
 
         string Pdf(string name, params string[] lines)
@@ -64,6 +69,9 @@ namespace ConteNET.Tests
             Assert.Equal(false, workPaper.Rows[0]["Encontrado"]);
             Assert.Equal(new[] { "111", "222" }, marking.dtFiles.Rows.Cast<DataRow>().Select(r => r["NumeroCuenta"]));
             Assert.Equal("Estado de cuenta", marking.dtFiles.Rows[0]["Template"]);
+            marking.dtFiles.Rows[0]["FilePath"] = "111.pdf";
+            marking.GetEstadosCuentaExcel(workPaper, "Cuenta");
+            Assert.Equal("111.pdf", marking.dtFiles.Rows[0]["FilePath"]);
         }
 
         [Fact]
@@ -80,6 +88,50 @@ namespace ConteNET.Tests
             Assert.Equal(2, finished.TableValue.Rows[0]["Coincidencias"]);
             Assert.Equal(new[] { 2, 2 }, marking.PDFSearchResults.Where(r => !r.ItIsValid).Select(r => r.Id));
             Assert.Equal(3, marking.PDFSearchResults.Single(r => r.Id == 4).Page);
+        }
+
+        [Fact]
+        public void MarkingFormFillsItsCombosRenumbersAndKeepsItsGuard()
+        {
+            List<string> columns = new List<string>() { "Cuenta", "Fecha", "Importe" };
+            using (PdfImportMarkingForm form = new PdfImportMarkingForm())
+            using (DialogAnswerer answerer = new DialogAnswerer(DialogResult.OK))
+            using (Timer closer = new Timer() { Interval = 50 })
+            {
+                closer.Tick += (s, e) => Application.OpenForms.OfType<PdfFileLoadForm>().ToList().ForEach(f => f.Close());
+                closer.Start();
+                form.Show();
+                Application.DoEvents();
+                Reflect.Set(form, "ListExcelColumns", columns);
+                Reflect.Set(form, "columnAccountNumberSelected", "Cuenta");
+                for (int load = 0; load < 2; load++)
+                {
+                    Reflect.Set(form, "dtReport", Sheet());
+                    Reflect.Call(form, "EventCallBackGral", form, new CLS_BackgroundResponse() { Response = new CLS_BackgroundResponseInfo() { StepCustom = "SETDATASOURCEEXCEL" } });
+                }
+                Assert.Equal(new[] { "Solo Fila", "Cuenta", "Fecha", "Importe" }, Reflect.Get<ComboBox>(form, "ColumnMarkComboBoxEdit").Items.Cast<string>());
+                Assert.Equal(columns, Reflect.Get<ComboBox>(form, "GroupComboBoxEdit").Items.Cast<string>());
+
+                DataTable report = Reflect.Get<DataTable>(form, "dtReport");
+                foreach (DataRow row in report.Rows)
+                    row["Seleccion"] = true;
+                Reflect.Call(form, "ChangeColumnsValue", 0, "OrdenDeBusqueda", "5", "Consecutivo", "Orden de Búsqueda");
+                Assert.Equal(new[] { "5", "3", "4", "5" }, report.Rows.Cast<DataRow>().Select(r => r["MarcaEnPDF"]));
+
+                Reflect.Set(form, "bEnableEvents", false);
+                Reflect.Call(form, "ExcelBarButtonItem_ItemClick", null, null);
+                Reflect.Call(form, "ResolveBarButtonItem_ItemClick", null, null);
+                Assert.False(Reflect.Get<bool>(form, "bEnableEvents"));
+                Reflect.Set(form, "bEnableEvents", true);
+                DevExpress.XtraGrid.Views.Grid.GridView view = Reflect.Get<DevExpress.XtraGrid.Views.Grid.GridView>(form, "MovementsGridView");
+                Reflect.Call(form, "MovementsGridView_CellValueChanged", view, new DevExpress.XtraGrid.Views.Base.CellValueChangedEventArgs(0, view.Columns["OrdenDeBusqueda"], "7"));
+                Assert.True(Reflect.Get<bool>(form, "bEnableEvents"));
+
+                ColumnControl control = new ColumnControl(columns, "Cuenta");
+                Reflect.Get<ComboBox>(control, "ColumnaExcelComboBoxEdit").SelectedIndex = -1;
+                Assert.Null(control.columnaEstado);
+                Assert.Empty(answerer.Texts);
+            }
         }
 
         [Fact]

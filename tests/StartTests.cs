@@ -121,7 +121,6 @@ namespace ConteNET.Tests
                 reader.Start();
                 CLS_MenuOptions options = new CLS_MenuOptions("CHKAUTO");
                 options.PerformOption();
-                Reflect.Get<NamedPipeClientStream>(options, "namedPipeClientStream").Dispose();
                 reader.Join(5000);
             }
             return received.ToString();

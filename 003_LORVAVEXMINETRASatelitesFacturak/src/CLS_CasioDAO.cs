@@ -28,7 +28,7 @@ namespace LORVAVEX.MINETRA.Satelites.Facturak.DataLayer.Interfaces
 		{
 			try
 			{
-				if (MOD_General.gGeneralConfig == null && MOD_General.gSystemConfig == null)
+				if (MOD_General.gGeneralConfig == null || MOD_General.gSystemConfig == null)
 				{
 					return;
 				}

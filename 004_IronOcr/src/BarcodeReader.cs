@@ -107,7 +107,7 @@ internal static class BarcodeReader
 			{
 				foreach (OcrResult.OcrBarcode barcode in list)
 				{
-					if (page.Barcodes.Any((OcrResult.OcrBarcode x) => x.Location.IntersectsWith(barcode.Location)))
+					if (!page.Barcodes.Any((OcrResult.OcrBarcode x) => x.Location.IntersectsWith(barcode.Location)))
 					{
 						page.Barcodes.Add(barcode);
 					}

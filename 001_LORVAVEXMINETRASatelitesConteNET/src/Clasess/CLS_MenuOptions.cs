@@ -241,6 +241,11 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Clasess
 
 
             }
+            finally
+            {
+                // Closing the pipe tells the server that nothing more comes.
+                namedPipeClientStream.Dispose();
+            }
 
         }
 
@@ -340,9 +345,11 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Clasess
         /// </summary>
         private void PerformForm(Form frm)
         {
-            // The form is shown modally but is not disposed here; callers that need disposal use
-            // their own using blocks instead.
-            frm.ShowDialog();
+            // The form is shown modally and disposed once it closes.
+            using (frm)
+            {
+                frm.ShowDialog();
+            }
         }
 
         /// <summary>
@@ -633,7 +640,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Clasess
 
         /// <summary>
         /// Shows the parameter table from ParametrosContaNET.xml. Any error, including a missing or
-        /// empty file, is swallowed, so the form simply does not appear.
+        /// empty file, goes on to PerformOption's handler, which shows it.
         /// </summary>
         public void performParamContaNet(string Param)
         {
@@ -651,7 +658,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Clasess
             }
             catch (Exception)
             {
-
+                throw;
             }
         }
 
@@ -788,9 +795,9 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Clasess
                     else
                     {
                         MessageBox.Show(string.Format("No fue posible conectarse al proyecto especificado: {0}", ProjectId));
-                        // The whole process ends with exit code 0 after the message, so a caller
-                        // sees no failure code when the project cannot be reached.
-                        Environment.Exit(0);
+                        // The whole process ends with exit code 1 after the message, so a caller
+                        // sees that the project cannot be reached.
+                        Environment.Exit(1);
                     }
 
                     #endregion Verifica conexion BD Selected

@@ -22,6 +22,11 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
         /// </summary>
         DataSet ExcelData = null;
 
+        /// <summary>
+        /// The path ExcelData was read from. A path typed by hand that differs imports nothing.
+        /// </summary>
+        string ExcelFileName = null;
+
         #region Miembros de datos
         DevExpress.XtraEditors.LabelControl labelControl1;
         DevExpress.XtraEditors.ButtonEdit buttonEdit1;
@@ -148,6 +153,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
                     // buttonEdit1.Text raises EditValueChanged, and that handler imports ExcelData
                     // at once.
                     this.ExcelData = CLS_Excel.GetExcelData(openFileDialog.FileName);
+                    this.ExcelFileName = openFileDialog.FileName;
                     buttonEdit1.Text = openFileDialog.FileName;
                 }
             }
@@ -169,8 +175,9 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
         private void ValidateFileXls()
         {
             // Runs on every path change, including the clear done when the file type changes. An
-            // empty path or an unloaded workbook means no import.
-            if (!String.IsNullOrEmpty(buttonEdit1.Text))
+            // empty path, a path other than the loaded workbook's or an unloaded workbook means no
+            // import.
+            if (!String.IsNullOrEmpty(buttonEdit1.Text) && buttonEdit1.Text == this.ExcelFileName)
             {
                 if ((this.ExcelData != null) && (this.ExcelData.Tables.Count > 0))
                 {

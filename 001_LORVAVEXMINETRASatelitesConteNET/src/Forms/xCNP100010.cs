@@ -112,6 +112,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
                         System.Windows.Forms.MessageBox.Show(String.Format("El archivo {0} ya está incluido en la tabla", file_path));
                     }
                 }
+                openFileDialog1.Dispose();
             }
             catch (Exception ex)
             {
@@ -160,6 +161,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
                     throw new Exception(String.Format("DirectorioBarButtonItem: {0}", ex.Message));
                 }
             }
+            folderBrowserDialog.Dispose();
         }
 
         /// <summary>
@@ -185,12 +187,12 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
         {
             try
             {
-                // Only the file name is stored in the grid, so the full path is found again by
-                // searching ListPath; the first path containing the name wins.
+                // Only the file name is stored in the grid, so the full path is found again in
+                // ListPath, whose paths were added in the same order as the rows.
                 string file_name = EstadosDeCuentagridView.GetFocusedRowCellValue("Documento").ToString();
                 foreach (string path in ListPath)
                 {
-                    if (path.Contains(file_name))
+                    if (ListPath.IndexOf(path) == EstadosDeCuentagridView.FocusedRowHandle)
                     {
                         System.Diagnostics.Process.Start(path);
                         break;
@@ -269,11 +271,10 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
                         Callback.FireEvent(new CLS_BackgroundResponseInfo() { StepCustom = "FOCUSROW", IntValue = index });
                         foreach (string path in ListPath)
                         {
-                            // Rows are matched to paths by substring, so a document name contained
-                            // in another path also matches; the break statements inside stop after
-                            // the first handled match, except when an exception reaches the outer
-                            // catch, which lets the loop continue to further matches.
-                            if (path.Contains(row["Documento"].ToString()))
+                            // Each row is matched to the path added with it, at the same position
+                            // in ListPath, so two files of the same name in different folders
+                            // keep their own rows.
+                            if (ListPath.IndexOf(path) == index)
                             {
                                 try
                                 {

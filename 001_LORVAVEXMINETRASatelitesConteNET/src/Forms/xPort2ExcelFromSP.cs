@@ -225,7 +225,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
                     StepCustom = "PROGRESS",
                     StrValue = "Consultando Información."
                 });
-                int valor = DesglImpuestoscheckEdit.Checked ? 1 : 0;
+                int valor = DesgImpuestos ? 1 : 0;
                 DataTable dt = null;
                 dt = LoadInfo2Dt(valor);
                 if (dt != null && dt.Rows.Count > 0)
@@ -570,12 +570,12 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
 
                                 foreach (DataRow RowData in dt.Rows)
                                 {
-                                    // The counter already includes the header. With 200 data rows
-                                    // the first one reports 2 * 100 / 200 = 1 and the last one
-                                    // reports 201 * 100 / 200 = 100, using integer division. The
-                                    // loop body only runs when there are rows, so the divisor is
-                                    // never zero.
-                                    ProgressSplash.SetProgressValue(((cols * 100 / dt.Rows.Count)));
+                                    // The counter already includes the header, so one is taken off.
+                                    // With 200 data rows the first one reports 1 * 100 / 200 = 0
+                                    // and the last one reports 200 * 100 / 200 = 100, using integer
+                                    // division. The loop body only runs when there are rows, so the
+                                    // divisor is never zero.
+                                    ProgressSplash.SetProgressValue((((cols - 1) * 100 / dt.Rows.Count)));
                                     oxa = new List<OpenXmlAttribute>();
                                     oxa.Add(new OpenXmlAttribute("r", null, cols.ToString()));
                                     writer.WriteStartElement(new Row(), oxa);
@@ -625,6 +625,9 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
                                             {
                                                 cell.StyleIndex = 2;
                                             }
+                                            // The number is written with the invariant culture, so
+                                            // the decimal separator is always a point.
+                                            value = Convert.ToDouble(RowData[colCabecera]).ToString(CultureInfo.InvariantCulture);
                                             writer.WriteStartElement(cell);
                                             writer.WriteElement(new DocumentFormat.OpenXml.Spreadsheet.CellValue(value));
                                         }

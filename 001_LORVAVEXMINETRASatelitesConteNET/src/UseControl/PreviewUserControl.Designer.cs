@@ -108,9 +108,10 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.UseControl
             set
             {
                 _RowColorUnderline = value;
+                using (Graphics graphics = BackgroundPanel.CreateGraphics())
                 if ((_RowColorUnderline.ToArgb() != 0) && (_RowColorUnderline.ToArgb() != Color.Transparent.ToArgb()) && (_RowColorUnderline.ToArgb() != Color.White.ToArgb()))
                 {
-                    ControlPaint.DrawBorder(BackgroundPanel.CreateGraphics(), this.BackgroundPanel.DisplayRectangle, Color.Transparent,
+                    ControlPaint.DrawBorder(graphics, this.BackgroundPanel.DisplayRectangle, Color.Transparent,
                         0, ButtonBorderStyle.None, //left
                         Color.Transparent, 0, ButtonBorderStyle.None,//top
                         Color.Transparent, 0, ButtonBorderStyle.None,//right
@@ -119,7 +120,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.UseControl
                 else
                 {
                     BackgroundPanel.BorderStyle = BorderStyle.FixedSingle;
-                    ControlPaint.DrawBorder(BackgroundPanel.CreateGraphics(), this.BackgroundPanel.DisplayRectangle, Color.Transparent,
+                    ControlPaint.DrawBorder(graphics, this.BackgroundPanel.DisplayRectangle, Color.Transparent,
                         0, ButtonBorderStyle.None, //left
                         Color.Transparent, 0, ButtonBorderStyle.None,//top
                         Color.Transparent, 0, ButtonBorderStyle.None,//right

@@ -91,14 +91,16 @@ namespace IronOcr
             try
             {
                 // Use System.Drawing.Image to allow loading of some obsolete graphics formats that ImageMagick does not support
-                var IMG = (Bitmap)System.Drawing.Image.FromFile(ImageFilePath);
-                return Read(IMG);
+                using (var IMG = (Bitmap)System.Drawing.Image.FromFile(ImageFilePath))
+                {
+                    return Read(IMG);
+                }
             }
-            catch
+            catch (Exception ex)
             {
                 // Any failure in the try, including one during recognition, is rethrown as a
-                // FileLoadException naming the path. The original exception is not attached.
-                throw new FileLoadException(ImageFilePath + y.gm(2127594468));
+                // FileLoadException naming the path, with the original attached.
+                throw new FileLoadException(ImageFilePath + y.gm(2127594468), ex);
             }
         }
 
@@ -408,8 +410,10 @@ namespace IronOcr
         {
             // Unlike Read(string), this path is not checked for the PDF extension, and load errors
             // are not wrapped.
-            var IMG = (Bitmap)System.Drawing.Image.FromFile(ImageFilePath);
-            return Read(IMG, CropArea);
+            using (var IMG = (Bitmap)System.Drawing.Image.FromFile(ImageFilePath))
+            {
+                return Read(IMG, CropArea);
+            }
         }
         /// <param name="CropArea">The area of the document to scan</param>
         public OcrResult Read(System.Drawing.Image Image, Rectangle CropArea)
@@ -638,8 +642,8 @@ namespace IronOcr
                     Output.PageList.Add(Result);
                 }
 
-                // Allow OCR Cache to be re-used freely by setting a timer
-                var Timer1 = new Timer((x) => Ocr_Image_Clone.Dispose(), null, 5000, System.Threading.Timeout.Infinite);
+                // Allow OCR Cache to be re-used freely by disposing the clone after five seconds
+                Task.Delay(5000).ContinueWith((x) => Ocr_Image_Clone.Dispose());
             }
             );
 
@@ -728,10 +732,12 @@ namespace IronOcr
                 {
                     // Make a new tiff frame contining the current page to add to collection
                     MemoryStream stream = new MemoryStream();
-                    // Saving after SelectActiveFrame writes only the selected frame. A frame that
+                    // Saving after SelectActiveFrame writes only the selected frame, and the
+                    // stream is rewound so the frame is read back from its start. A frame that
                     // fails is skipped without notice, so later frames move up and the list can be
                     // shorter than FrameCount.
                     TiffImage.Save(stream, ImageFormat.Tiff);
+                    stream.Position = 0;
                     AtomicTiffFrames.Add(new MagickImage((System.Drawing.Bitmap)System.Drawing.Image.FromStream(stream)));
                 }
                 catch (Exception)

@@ -685,15 +685,16 @@ namespace IronOcr
             {
                 // Cropping works on a clone so OriginalImage keeps its full size for later crops
                 // and for Width and Height.
-                MagickImage cp = (MagickImage)OriginalImage.Clone();
-
-                // This resets any page offset so the crop rectangle is measured from the pixel
-                // origin.
-                cp.RePage();
-                cp.Crop(new MagickGeometry((int)rect.X, (int)rect.Y, (int)rect.Width, (int)rect.Height));
-                // This drops the offset that the crop leaves behind, so the bitmap starts at 0,0.
-                cp.RePage();
-                return cp.ToBitmap();
+                using (MagickImage cp = (MagickImage)OriginalImage.Clone())
+                {
+                    // This resets any page offset so the crop rectangle is measured from the pixel
+                    // origin.
+                    cp.RePage();
+                    cp.Crop(new MagickGeometry((int)rect.X, (int)rect.Y, (int)rect.Width, (int)rect.Height));
+                    // This drops the offset that the crop leaves behind, so the bitmap starts at 0,0.
+                    cp.RePage();
+                    return cp.ToBitmap();
+                }
             }
 
             internal double GetVerticalScale()

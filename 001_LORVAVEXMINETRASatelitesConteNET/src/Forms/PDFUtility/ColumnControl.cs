@@ -39,11 +39,11 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
 
         /// <summary>
         /// Runs on SelectedIndexChanged; keeps columnaEstado equal to the visible choice for the
-        /// calling screen.
+        /// calling screen, null once the choice is cleared.
         /// </summary>
         private void ColumnaExcelComboBoxEdit_ValueChanged(object sender, EventArgs e)
         {
-            columnaEstado = ColumnaExcelComboBoxEdit.SelectedItem.ToString();
+            columnaEstado = ColumnaExcelComboBoxEdit.SelectedItem?.ToString();
         }
     }
 }

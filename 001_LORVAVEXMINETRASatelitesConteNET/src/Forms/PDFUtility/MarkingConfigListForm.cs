@@ -127,7 +127,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
         {
             MarkingPDFBAL.LoadMarkingConfig();
             CLS_MarkingConfiguration_Info info = MarkingConfigurationInfo ?? new CLS_MarkingConfiguration_Info();
-            Mark = new CLS_Mark() { Position = info.Mark.Position, isRow = info.Mark.isRow, FontName = info.Mark.FontName, FontSize = info.Mark.FontSize, Bold = info.Mark.Bold, Italic = info.Mark.Italic, Underline = info.Mark.Underline, Strikeout = info.Mark.Strikeout, TextColor = info.Mark.TextColor, HighlightColor = info.Mark.HighlightColor, BackgroundColor = info.Mark.BackgroundColor };
+            Mark = info.Mark.Clone();
             Row = new CLS_RowMark() { UnderlineColor = info.Row?.UnderlineColor ?? 0 };
             NameTextEdit.Text = info.Name;
             UnderlineCheckEdit.Checked = Mark.Underline;

@@ -86,6 +86,10 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
 
 		private void ExcelBarButtonItem_ItemClick(object sender, ItemClickEventArgs e)
 		{
+			// While a marking or search run holds the guard, the click does nothing and the guard
+			// stays with that run.
+			if (this.bEnableEvents == false)
+				return;
 			try
 			{
 				if (this.bEnableEvents == true)
@@ -111,8 +115,8 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
 			}
 			finally
 			{
-				// Runs on every path, including when there is nothing to export, so the form is
-				// never left with events disabled or a wait cursor.
+				// Runs on every path once the guard was taken, including when there is nothing to
+				// export, so the form is never left with events disabled or a wait cursor.
 				bEnableEvents = true;
 				this.Cursor = Cursors.Default;
 			}
@@ -479,11 +483,17 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
 			{
 				Callback.FireEvent(new CLS_BackgroundResponseInfo() { StepCustom = "SHOWSPLASH", MssgGral = "Por favor, espere un momento", MssgDet = "Guardando Configuración" });
 				if (this.MarkingConfigurationInfo == null)
+				{
 					MessageBox.Show("No ha diseñado la Marca", "Información", MessageBoxButtons.OK, MessageBoxIcon.Information);
+					Callback.FireEvent(new CLS_BackgroundResponseInfo() { StepCustom = "FINISHCONFIG" });
+					return;
+				}
 
 				// Templates are reloaded from the config file on every call, so the renaming below
 				// always starts from the stored "Importe" and "FechaMovimientoBanco" names.
 				this.TempListTemplates = CLS_PDFUtility.LoadConfig<CLS_PDFUtility.TemplatesPDFInfo>(CLS_PDFUtility.FileNameConfigTemplateExcel);
+				if (this.TempListTemplates == null)
+					this.TempListTemplates = new CLS_PDFUtility.TemplatesPDFInfo();
 				foreach (CLS_PDFUtility.TemplatePDFInfo template in this.TempListTemplates.Templates)
 				{
 					foreach (CLS_PDFUtility.Field field in template.Fields)
@@ -553,20 +563,20 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
 						{
 							foreach (CLS_MarkingConfiguration_Info existingMark in existingMarks)
 							{
-								// isRow is set on the mark object of the current design, and that
-								// same object is assigned to every entry, so the last OnlyRow
-								// value applies to all of them.
+								// isRow is set on the mark object of the current design, and each
+								// entry gets its own copy, so a later design change leaves the
+								// rows marked before as they were.
 								this.MarkingConfigurationInfo.Mark.isRow = OnlyRow;
 								existingMark.Text = markValue;
 								existingMark.Prefix = markText;
-								existingMark.Mark = this.MarkingConfigurationInfo.Mark;
+								existingMark.Mark = this.MarkingConfigurationInfo.Mark.Clone();
 								existingMark.Row = this.MarkingConfigurationInfo.Row;
 							}
 						}
 						else
 						{
 							this.MarkingConfigurationInfo.Mark.isRow = OnlyRow;
-							CLS_MarkingConfiguration_Info newMark = new CLS_MarkingConfiguration_Info() { Id = id, Text = markValue, Prefix = markText, Row = this.MarkingConfigurationInfo.Row, Mark = this.MarkingConfigurationInfo.Mark };
+							CLS_MarkingConfiguration_Info newMark = new CLS_MarkingConfiguration_Info() { Id = id, Text = markValue, Prefix = markText, Row = this.MarkingConfigurationInfo.Row, Mark = this.MarkingConfigurationInfo.Mark.Clone() };
 							this.ListMarkingConfigurationInfo.Add(newMark);
 						}
 					}
@@ -612,8 +622,9 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
 									// The mark is the prefix followed by the search order, so the
 									// prefix is the mark minus as many trailing characters as the
 									// order has. For example, mark "BAN12" with order "12" gives
-									// prefix "BAN", and pushing 7 makes it "BAN7".
-									string prefix = markValue.Substring(0, markValue.Length - orderLength);
+									// prefix "BAN", and pushing 7 makes it "BAN7". An empty mark
+									// gives an empty prefix.
+									string prefix = markValue.Substring(0, markValue.Length > 0 ? markValue.Length - orderLength : 0);
 									markValue = prefix + valuePushed;
 								}
 
@@ -631,7 +642,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
 								if (typeMark == "Orden de Búsqueda")
 								{
 									int orderLength = Convert.ToString(row["OrdenDeBusqueda"]).Length;
-									string prefix = markValue.Substring(0, markValue.Length - orderLength);
+									string prefix = markValue.Substring(0, markValue.Length > 0 ? markValue.Length - orderLength : 0);
 									markValue = prefix + Convert.ToString(nextOrder);
 								}
 
@@ -676,7 +687,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
 								if (typeMark == "Orden de Búsqueda")
 								{
 									int orderLength = Convert.ToString(row["OrdenDeBusqueda"]).Length;
-									string prefix = markValue.Substring(0, markValue.Length - orderLength);
+									string prefix = markValue.Substring(0, markValue.Length > 0 ? markValue.Length - orderLength : 0);
 									markValue = prefix + Convert.ToString(nextOrder);
 								}
 

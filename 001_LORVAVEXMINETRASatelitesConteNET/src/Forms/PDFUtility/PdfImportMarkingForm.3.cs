@@ -49,9 +49,9 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
                             MovementsGridView.Columns[column.ColumnName].DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
                             MovementsGridView.Columns[column.ColumnName].DisplayFormat.FormatString = "{0:C2}";
                         }
-                        // The count summary is attached only to the first column. The Find check
-                        // keeps a repeated call from adding a second summary, even though the
-                        // group summaries were cleared above.
+                        // The count summary is attached only to the first column. The group
+                        // summaries were cleared above, so the column's own summary is checked
+                        // to keep a repeated call from adding a second one.
                         if (i == 0)
                         {
                             if (MovementsGridView.GroupSummary.ToList().Find(x => x.FieldName == column.ColumnName) == null)
@@ -59,7 +59,8 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
                                 MovementsGridView.GroupSummary.Add(DevExpress.Data.SummaryItemType.Count, column.ColumnName, MovementsGridView.Columns[column.ColumnName]);
                                 // The "{0:N0}" format shows the count with thousands separators
                                 // and no decimals, for example 1234 shows as 1,234.
-                                MovementsGridView.Columns[column.ColumnName].Summary.Add(DevExpress.Data.SummaryItemType.Count, column.ColumnName, "{0:N0}");
+                                if (MovementsGridView.Columns[column.ColumnName].Summary.Find(x => x.FieldName == column.ColumnName) == null)
+                                    MovementsGridView.Columns[column.ColumnName].Summary.Add(DevExpress.Data.SummaryItemType.Count, column.ColumnName, "{0:N0}");
                             }
                         }
                     }
@@ -73,7 +74,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
         /// <summary>
         /// Handles progress messages from the background task, choosing the action by StepCustom.
         /// Most branches that end a phase set bEnableEvents back to true and hide the splash. Any
-        /// exception is only written to the console, so a failing step ends quietly.
+        /// exception does the same and is shown to the user.
         /// </summary>
         private void EventCallBackGral(object sender, CLS_BackgroundResponse e)
         {
@@ -99,6 +100,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
                             FieldMarkcomboBoxEdit.Properties.Items.Clear();
                             ImportComboBoxEdit.Properties.Items.Clear();
                             DateComboBoxEdit.Properties.Items.Clear();
+                            GroupComboBoxEdit.Properties.Items.Clear();
                             ColumnMarkComboBoxEdit.Properties.Items.Clear();
                             // "Solo Fila" is added first so it stays ahead of any column names
                             // added later.
@@ -134,6 +136,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
                             ImportComboBoxEdit.Properties.Items.AddRange(ListExcelColumns);
                             DateComboBoxEdit.Properties.Items.AddRange(ListExcelColumns);
                             GroupComboBoxEdit.Properties.Items.AddRange(ListExcelColumns);
+                            ColumnMarkComboBoxEdit.Properties.Items.AddRange(ListExcelColumns);
                             MovementsGridControl.DataSource = dtReport;
                             MovementsGridView.OptionsView.ColumnAutoWidth = false;
                             if (MovementsGridView.Columns.ColumnByFieldName("Seleccion") != null)
@@ -150,6 +153,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
                                 Fields = Fields
                             };
                             frmConfiguracion.ShowDialog();
+                            frmConfiguracion.Dispose();
                             break;
                         }
                         case "SETMARKPDFVALUE":
@@ -231,11 +235,13 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
                                 LoadingSplash.Parent = frmResolve;
                                 frmResolve.ShowDialog();
                                 // This runs only after the modal ShowDialog returns, and it gives
-                                // this form its own splash again.
+                                // this form its own splash again. The closed dialog is disposed
+                                // with the splash it took.
                                 LoadingSplash = new CTRL_LoadingSplash(this, CTRL_LoadingSplash.eLoadingType.Circular, DevExpress.Utils.HorzAlignment.Default)
                                 {
                                     Parent = this
                                 };
+                                frmResolve.Dispose();
                                 if (!string.IsNullOrWhiteSpace(e.Response.MssgGral)) MessageBox.Show(e.Response.MssgGral, "Información", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                 break;
                             }
@@ -256,6 +262,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
                                     AfterMarked = ProcessMarked
                                 };
                                 frmConfiguracion.ShowDialog();
+                                frmConfiguracion.Dispose();
                             }
                             break;
                     }
@@ -263,7 +270,9 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
             }
             catch (Exception ex)
             {
-                Console.WriteLine(ex.Message);
+                bEnableEvents = true;
+                if (LoadingSplash.Visible) LoadingSplash.Hide();
+                MessageBox.Show("EventCallBackGral: " + ex.Message, "Información", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
         /// <summary>
@@ -285,11 +294,10 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
                         // "Encontrado" cell to read.
                         if (e.RowHandle >= 0)
                         {
-                            // The direct bool cast assumes every row has a non-null "Encontrado"
-                            // value; a DBNull or a missing column throws, and the catch shows a
-                            // message box from inside the paint event.
-                            var Found = (bool)MovementsGridView.GetRowCellValue(e.RowHandle, "Encontrado");
-                            if (!Found)
+                            // A row with no "Encontrado" value, or no such column, is left
+                            // unpainted.
+                            var Found = MovementsGridView.GetRowCellValue(e.RowHandle, "Encontrado") as bool?;
+                            if (Found == false)
                             {
                                 e.Appearance.BackColor = Color.Salmon;
                                 e.Appearance.BackColor2 = Color.SeaShell;

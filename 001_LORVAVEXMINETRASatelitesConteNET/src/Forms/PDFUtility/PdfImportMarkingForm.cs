@@ -193,6 +193,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
             }
             catch (Exception ex)
             {
+                bEnableEvents = true;
                 MessageBox.Show("xCNP140010_Load: " + ex.Message, "Información", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
@@ -259,9 +260,8 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
                 if (countFiles == 0)
                 {
                     MessageBox.Show($"No se han cargado los PDF de Estado de Cuenta", "Información", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                    // Leaving early here also sets bEnableEvents back to true, even though this
-                    // handler never cleared it.
-                    bEnableEvents = true;
+                    // Leaving early leaves bEnableEvents as it was, since this handler never
+                    // cleared it.
                     return;
                 }
 
@@ -313,8 +313,8 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
             {
                 if (bEnableEvents)
                 {
-                    // The guard is cleared but not restored in this method. Events stay off until
-                    // the background work, or something else, sets bEnableEvents back to true.
+                    // The guard is cleared here and restored by the background work, or at once
+                    // when no work is started.
                     bEnableEvents = false;
                     // Only user edits continue. Value changes that come from code leave
                     // EditingValueModified false and are ignored.
@@ -330,6 +330,8 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
                         // as they were when the edit was made, not with the controls.
                         Callback.RunMethod(new Thread(() => ChangeColumnsValue(idSelected, column, value, typeOrder, typeMark)));
                     }
+                    else
+                        bEnableEvents = true;
                 }
 
             }
@@ -487,8 +489,8 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
                 if (bEnableEvents)
                 {
                     bEnableEvents = false;
-                    // The clock starts before the mark check. When the check fails the timer keeps
-                    // running and the label keeps counting from this moment.
+                    // The clock starts before the mark check. When the check fails, or nothing is
+                    // started, the timer is stopped again.
                     startTime = DateTime.Now;
                     ReadPDFTimer.Start();
                     // The search needs a mark configuration, which is set only after the design
@@ -496,6 +498,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
                     if (MarkingConfigurationInfo == null)
                     {
                         MessageBox.Show("No se ha configurado la marca", "Información", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        ReadPDFTimer.Stop();
                         bEnableEvents = true;
                         return;
                     }
@@ -522,14 +525,16 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
                         // An empty grid selection releases the guard here, since no background
                         // work was queued that could release it later.
                         MessageBox.Show("Seleccione por lo menos un registro para buscar en el PDF", "Información", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        ReadPDFTimer.Stop();
                         bEnableEvents = true;
                     }
                 }
             }
             catch (Exception ex)
             {
-                // The guard is reset on any failure so the Start button does not stay dead after
-                // an exception.
+                // The guard is reset and the clock stopped on any failure so the Start button does
+                // not stay dead after an exception.
+                ReadPDFTimer.Stop();
                 bEnableEvents = true;
                 MessageBox.Show("StartBarButtonItem_ItemClick: " + ex.Message, "Información", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 Console.WriteLine(ex.Message);
@@ -537,6 +542,10 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
         }
         private void ResolveBarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
+            // While a search or marking run holds the guard, the click does nothing and the guard
+            // stays with that run.
+            if (!bEnableEvents)
+                return;
             try
             {
                 if (bEnableEvents)
@@ -583,8 +592,8 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
             }
             finally
             {
-                // The guard is released in finally, so it is restored whether the dialog opened, a
-                // message was shown, or an exception was raised.
+                // The guard this handler took is released in finally, so it is restored whether the
+                // dialog opened, a message was shown, or an exception was raised.
                 bEnableEvents = true;
             }
 

@@ -93,14 +93,14 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.ContaNetCore.BusinessLayer.PDFUtil
         {
             if (dtFiles == null)
                 CreateTableFilesExcel();
-            Dictionary<string, DataRow> previous = dtFiles.Rows.Cast<DataRow>().ToDictionary(r => r["NumeroCuenta"].ToString(), r => r);
+            Dictionary<string, object[]> previous = dtFiles.Rows.Cast<DataRow>().ToDictionary(r => r["NumeroCuenta"].ToString(), r => r.ItemArray);
             string defaultTemplate = (TemplatesPDFInfo?.Templates.FirstOrDefault())?.TemplateName ?? string.Empty;
             dtFiles.Rows.Clear();
             foreach (string account in table.Rows.Cast<DataRow>().Select(r => Convert.ToString(r[accountColumn]).Trim()).Where(a => a.Length > 0).Distinct())
             {
-                DataRow old;
+                object[] old;
                 previous.TryGetValue(account, out old);
-                dtFiles.Rows.Add(account, old?["FilePath"] ?? string.Empty, old?["Template"] ?? defaultTemplate);
+                dtFiles.Rows.Add(account, old?[1] ?? string.Empty, old?[2] ?? defaultTemplate);
             }
         }
 

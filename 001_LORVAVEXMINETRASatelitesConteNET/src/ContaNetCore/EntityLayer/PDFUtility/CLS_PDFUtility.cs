@@ -75,6 +75,8 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.ContaNetCore.EntityLayer.PDFUtilit
         public int TextColor { get; set; } = System.Drawing.Color.Red.ToArgb();
         public int HighlightColor { get; set; }
         public int BackgroundColor { get; set; }
+
+        public CLS_Mark Clone() { return (CLS_Mark)MemberwiseClone(); }
     }
 
     /// <summary>Estilo del renglón marcado: color del subrayado (0 sin subrayado).</summary>
