@@ -30,7 +30,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Clasess
     {
         NamedPipeClientStream namedPipeClientStream;
 
-        const string Serve = "ConnectionServer";
+        const string PipeServerName = "ConnectionServer";
         public bool ExistParam = false;
         /// <summary>
         /// constructor de la llase
@@ -145,7 +145,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Clasess
                     case "CN07":
                         // The option key itself, here "CN07", is passed as the parameter name
                         // looked up in ParametrosContaNET.xml.
-                        performParamContaNet(OptionKeys.ToString().Trim());
+                        performParamContaNet(OptionKeys.Trim());
                         break;
                     case "CN09":
                         PerformImportXLSNew();
@@ -218,7 +218,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Clasess
 
                 // Option CHKAUTO reports to a local pipe server named "ConnectionServer".
                 // Connect() with no timeout blocks until that server accepts the connection.
-                namedPipeClientStream = new NamedPipeClientStream(Serve);
+                namedPipeClientStream = new NamedPipeClientStream(PipeServerName);
 
                 CLS_ContaNET objContaNet = new CLS_ContaNET();
 
@@ -227,7 +227,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Clasess
 
                 // Each progress event is forwarded over the pipe as "[PROGRESS]<percent>", for
                 // example "[PROGRESS]45".
-                objContaNet.ProgressPercent += new LORVAVEX.MINETRA.CoreFoundation.eBook.BusinessLayer.CLS_AssemblyStructure.ProgressPercentEventHandler(ProgressPerce);
+                objContaNet.ProgressPercent += new LORVAVEX.MINETRA.CoreFoundation.eBook.BusinessLayer.CLS_AssemblyStructure.ProgressPercentEventHandler(ProgressPercent);
                 objContaNet.ExecuteAssemblyBookStructure();
 
 
@@ -249,7 +249,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Clasess
 
         }
 
-        private void ProgressPerce(int porcentaje)
+        private void ProgressPercent(int porcentaje)
         {
             SendMessage("[PROGRESS]" + porcentaje.ToString());
         }
@@ -764,16 +764,16 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Clasess
                     // Windows integrated security on the same server.
                     if (!string.IsNullOrEmpty(CONFIG.Username))
                     {
-                        CONFIG.SystemConnectionString = string.Format(@"server={0};uid={1};pwd={2};database={3}", CONFIG.Server.ToString().Trim(), CONFIG.Username.ToString().Trim(), CONFIG.Password.ToString().Trim(), CONFIG.DbSystem.ToString().Trim());
-                        CONFIG.PassConnectionString = string.Format(@"server={0};uid={1};pwd={2};database={3}", CONFIG.Server.ToString().Trim(), CONFIG.Username.ToString().Trim(), CONFIG.Password.ToString().Trim(), CONFIG.DbPass.ToString().Trim());
-                        CONFIG.EstuderConnectionString = string.Format(@"server={0};uid={1};pwd={2};database={3}", CONFIG.Server.ToString().Trim(), CONFIG.Username.ToString().Trim(), CONFIG.Password.ToString().Trim(), CONFIG.DbEstuder.ToString().Trim());
+                        CONFIG.SystemConnectionString = string.Format(@"server={0};uid={1};pwd={2};database={3}", CONFIG.Server.Trim(), CONFIG.Username.Trim(), CONFIG.Password.Trim(), CONFIG.DbSystem.Trim());
+                        CONFIG.PassConnectionString = string.Format(@"server={0};uid={1};pwd={2};database={3}", CONFIG.Server.Trim(), CONFIG.Username.Trim(), CONFIG.Password.Trim(), CONFIG.DbPass.Trim());
+                        CONFIG.EstuderConnectionString = string.Format(@"server={0};uid={1};pwd={2};database={3}", CONFIG.Server.Trim(), CONFIG.Username.Trim(), CONFIG.Password.Trim(), CONFIG.DbEstuder.Trim());
                     }
                     else
                     {
 
-                        CONFIG.SystemConnectionString = string.Format(@"Persist Security Info=False; Integrated Security=True; Initial Catalog={0}; Server={1}", CONFIG.DbSystem.ToString().Trim(), CONFIG.Server.ToString().Trim());
-                        CONFIG.PassConnectionString = string.Format(@"Persist Security Info=False; Integrated Security=True; Initial Catalog={0}; Server={1}", CONFIG.DbPass.ToString().Trim(), CONFIG.Server.ToString().Trim());
-                        CONFIG.EstuderConnectionString = string.Format(@"Persist Security Info=False; Integrated Security=True; Initial Catalog={0}; Server={1}", CONFIG.DbEstuder.ToString().Trim(), CONFIG.Server.ToString().Trim());
+                        CONFIG.SystemConnectionString = string.Format(@"Persist Security Info=False; Integrated Security=True; Initial Catalog={0}; Server={1}", CONFIG.DbSystem.Trim(), CONFIG.Server.Trim());
+                        CONFIG.PassConnectionString = string.Format(@"Persist Security Info=False; Integrated Security=True; Initial Catalog={0}; Server={1}", CONFIG.DbPass.Trim(), CONFIG.Server.Trim());
+                        CONFIG.EstuderConnectionString = string.Format(@"Persist Security Info=False; Integrated Security=True; Initial Catalog={0}; Server={1}", CONFIG.DbEstuder.Trim(), CONFIG.Server.Trim());
                     }
 
                     // The legacy connection names are mapped crosswise: CONN_STRING_SIST takes the

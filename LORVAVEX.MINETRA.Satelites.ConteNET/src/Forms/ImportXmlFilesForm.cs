@@ -91,9 +91,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
                 CLS_AniosBAL aniosBAL =
                     new CLS_AniosBAL();
 
-                DataTable AniosTable = null;
-
-                AniosTable =
+                DataTable AniosTable =
                     aniosBAL.GetSimpleHelpTable();
 
                 AniolookUpEdit.Properties.DataSource = AniosTable;
@@ -105,9 +103,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
                 CLS_MesesBAL mesesBAL =
                     new CLS_MesesBAL();
 
-                DataTable MesesTable = null;
-
-                MesesTable =
+                DataTable MesesTable =
                     mesesBAL.GetSimpleHelpTable();
 
                 MeslookUpEdit.Properties.DataSource = MesesTable;
@@ -214,12 +210,10 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
 
                     string strMessage = string.Empty;
 
-                    CLS_BookDataset BookDataset = null;
-
                     // Loads the period's existing rows with num_doc > 0. The same table receives
                     // the new rows, so one Update both replaces the old import and saves the new
                     // one.
-                    BookDataset =
+                    CLS_BookDataset BookDataset =
                         new CLS_BookDataset(
                             sqlTableName: "ContaNET_AuxFolios",
                             sqlWhereQuery: String.Format(
@@ -295,9 +289,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
                         if (oRow["AnioPeriodo"].ToString().Trim() != this.AniolookUpEdit.EditValue.ToString().Trim())
                             strMessage += this.SetMessage(rowCont, "Columna Anio no coincide con: " + this.AniolookUpEdit.EditValue);
 
-                        DataRow dr = null;
-
-                        dr = BookDataset.HeaderTable.NewRow();
+                        DataRow dr = BookDataset.HeaderTable.NewRow();
 
                         dr["VersionDocumentoSAT"] = oRow["VersionDocumentoSAT"].ToString().Trim();
                         dr["RFCcontribuyente"] = oRow["RFCcontribuyente"].ToString().Trim();
@@ -388,9 +380,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
 
                     string strMessage = string.Empty;
 
-                    CLS_BookDataset BookDataset = null;
-
-                    BookDataset =
+                    CLS_BookDataset BookDataset =
                         new CLS_BookDataset(
                             sqlTableName: "AuxiliarDeCuentas",
                             sqlWhereQuery: String.Format(
@@ -452,9 +442,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
                         if (oRow["AnioPeriodo"].ToString().Trim() != this.AniolookUpEdit.EditValue.ToString().Trim())
                             strMessage += this.SetMessage(rowCont, "Columna Anio no coincide con: " + this.AniolookUpEdit.EditValue);
 
-                        DataRow dr = null;
-
-                        dr = BookDataset.HeaderTable.NewRow();
+                        DataRow dr = BookDataset.HeaderTable.NewRow();
 
                         dr["VersionDocumentoSAT"] = oRow["VersionDocumentoSAT"].ToString().Trim();
                         dr["RFCcontribuyente"] = oRow["RFCcontribuyente"].ToString().Trim();

@@ -98,13 +98,13 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
 					this.Cursor = Cursors.WaitCursor;
 					if (this.dtReport != null && this.dtReport.Rows.Count > 0)
 					{
-						using (System.Windows.Forms.SaveFileDialog SaveFileDialogDialog = new System.Windows.Forms.SaveFileDialog())
+						using (System.Windows.Forms.SaveFileDialog saveFileDialog = new System.Windows.Forms.SaveFileDialog())
 						{
-							SaveFileDialogDialog.Filter = "Excel (2010) (.xlsx)|*.xlsx";
+							saveFileDialog.Filter = "Excel (2010) (.xlsx)|*.xlsx";
 							// Any result other than Cancel exports. The filter makes .xlsx the
 							// expected extension.
-							if (SaveFileDialogDialog.ShowDialog() != DialogResult.Cancel)
-								ExportToExceltoPdf(SaveFileDialogDialog.FileName, MovementsGridView, MovementsGridControl, false);
+							if (saveFileDialog.ShowDialog() != DialogResult.Cancel)
+								ExportToExcel(saveFileDialog.FileName, MovementsGridView, MovementsGridControl, false);
 						}
 					}
 				}
@@ -172,8 +172,8 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
 						DataTable assignMarks = this.dtReport.Select("Seleccion = true").CopyToDataTable();
 						foreach (DataRow row in assignMarks.Rows)
 						{
-							var markBall = this.ListMarkingConfigurationInfo.Find(x => x.Id == Convert.ToInt32(row["No"]));
-							markBall.Text = Convert.ToString(row["MarcaEnPDF"]);
+							var markingInfo = this.ListMarkingConfigurationInfo.Find(x => x.Id == Convert.ToInt32(row["No"]));
+							markingInfo.Text = Convert.ToString(row["MarcaEnPDF"]);
 						}
 					}
 
@@ -215,7 +215,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
 		#endregion
 
 		#region Procedimientos
-		private void ExportToExceltoPdf(string FileName, GridView DataView, GridControl GridC, bool AutoSize)
+		private void ExportToExcel(string FileName, GridView DataView, GridControl GridC, bool AutoSize)
         {
 			FileInfo fi = new FileInfo(FileName);
 			string fileext = fi.Extension;
@@ -288,8 +288,8 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
 					throw new Exception("No ha seleccionado el tipo de marca");
 				}
 
-				// Mark type index 2 also needs a column to order by.
-				if (PDFTypeMarkcomboBoxEdit.SelectedIndex == 2 && (FieldMarkcomboBoxEdit.SelectedIndex < 0))
+				// The field-group mark type also needs a column to order by.
+				if (PDFTypeMarkcomboBoxEdit.SelectedIndex == (int)CLS_PDFUtility.PDFTypeMarking.GrupoCampo && (FieldMarkcomboBoxEdit.SelectedIndex < 0))
 					throw new Exception("No ha seleccionado la columna a ordenar");
 
 				if (PositionMarkcomboBoxEdit.SelectedIndex < 0)
@@ -297,8 +297,8 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
 					throw new Exception("No ha seleccionado la posición de la marca");
 				}
 
-				// Position index 4 is the only position that works without a column to mark.
-				if ((this.PositionMarkcomboBoxEdit.SelectedIndex != 4) && ColumnMarkComboBoxEdit.SelectedIndex < 0)
+				// Selecting a page is the only position that works without a column to mark.
+				if ((this.PositionMarkcomboBoxEdit.SelectedIndex != (int)CLS_PDFUtility.Posicion.Seleccionar_Página) && ColumnMarkComboBoxEdit.SelectedIndex < 0)
 					throw new Exception("No ha seleccionado la columna a marcar");
 
 				if (string.IsNullOrEmpty(Convert.ToString(this.ImportComboBoxEdit.SelectedItem)))

@@ -177,7 +177,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
                     // The files table must exist before any handler reads MarkingPDFBAL.dtFiles,
                     // such as the PDF load dialog and the page-selection check.
                     MarkingPDFBAL.CreateTableFilesExcel();
-                    MainSplitContainerControl.SplitterPosition = Convert.ToInt32(MainSplitContainerControl.Width / 2);
+                    MainSplitContainerControl.SplitterPosition = MainSplitContainerControl.Width / 2;
                     // DisplayMember and ValueMember point at the "Name" and "Id" columns of the
                     // loaded configuration. The popup hides "Id", so only "Name" is shown while
                     // "Id" is still the value.
@@ -238,7 +238,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
         {
             // The splitter is kept at half the width on every resize. For a width of 1001, the
             // integer division gives 500.
-            MainSplitContainerControl.SplitterPosition = Convert.ToInt32(MainSplitContainerControl.Width / 2);
+            MainSplitContainerControl.SplitterPosition = MainSplitContainerControl.Width / 2;
         }
         private void DesingMarkSimpleButton_Click(object sender, EventArgs e)
         {
@@ -281,7 +281,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
                 if (ValidForm())
                 {
 
-                    string MarkText = Convert.ToString(textMarkTextEdit.Text);
+                    string MarkText = textMarkTextEdit.Text;
                     int position = PositionMarkcomboBoxEdit.SelectedIndex;
                     int pdfTypeMark = PDFTypeMarkcomboBoxEdit.SelectedIndex;
                     string importColumn = Convert.ToString(ImportComboBoxEdit.SelectedItem);
@@ -350,7 +350,6 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
         }
         private void MovementsGridView_CellValueChanging(object sender, DevExpress.XtraGrid.Views.Base.CellValueChangedEventArgs e)
         {
-            var val = e.Value;
             Console.WriteLine();
         }
         private void MarkSearchLookUpEdit_BeforePopup(object sender, EventArgs e)
