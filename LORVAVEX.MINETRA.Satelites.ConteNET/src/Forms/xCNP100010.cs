@@ -128,7 +128,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
             {
                 try
                 {
-                    string[] array = System.IO.Directory.GetFiles(folderBrowserDialog.SelectedPath);
+                    string[] files = System.IO.Directory.GetFiles(folderBrowserDialog.SelectedPath);
                     if (dt == null)
                     {
                         dt = new DataTable();
@@ -138,17 +138,16 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
                         dt.Columns.Add("Estatus");
                         dt.Columns.Add("Mensaje");
                     }
-                    string[] array2 = array;
-                    foreach (string text in array2)
+                    foreach (string filePath in files)
                     {
-                        System.IO.FileInfo fileInfo = new System.IO.FileInfo(text);
+                        System.IO.FileInfo fileInfo = new System.IO.FileInfo(filePath);
                         string extension = fileInfo.Extension;
                         string name = fileInfo.Name;
                         // Only .pdf files in the top folder are taken, compared
                         // case-insensitively; subfolders are not searched.
-                        if (!ListPath.Contains(text) && extension.ToLower() == ".pdf")
+                        if (!ListPath.Contains(filePath) && extension.ToLower() == ".pdf")
                         {
-                            ListPath.Add(text);
+                            ListPath.Add(filePath);
                             LoadDocumentInfo(name, dt);
                         }
                     }
@@ -173,7 +172,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
             try
             {
                 if (ListPath.Count == 0)
-                    throw new Exception(String.Format("No se encontraron archivos en la tabla"));
+                    throw new Exception("No se encontraron archivos en la tabla");
                 CLS_LeerEstadosCuenta leerEstadosCuenta = new CLS_LeerEstadosCuenta();
                 Callback.RunMethod(new Thread(() => ImportPDF(leerEstadosCuenta)));
             }
@@ -206,10 +205,10 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
         }
 
         /// <summary>
-        /// The parameter receives a file name, not a full path; the bank is derived from a code
-        /// inside that name, and a name with none of the codes leaves Banco empty.
+        /// The bank is derived from a code inside the file name, and a name with none of the codes
+        /// leaves Banco empty.
         /// </summary>
-        DataTable LoadDocumentInfo(string path, DataTable dt)
+        DataTable LoadDocumentInfo(string fileName, DataTable dt)
         {
             try
             {
@@ -217,21 +216,21 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
                 string banco = "";
                 // Codes are tested in this order and the first match wins, so a name containing
                 // more than one code gets the earliest bank listed.
-                if (path.Contains("BCR"))
+                if (fileName.Contains("BCR"))
                     banco = "BBVA";
-                else if (path.Contains("BNT"))
+                else if (fileName.Contains("BNT"))
                     banco = "Banorte";
-                else if (path.Contains("COM"))
+                else if (fileName.Contains("COM"))
                     banco = "COMERICA";
-                else if (path.Contains("SAN"))
+                else if (fileName.Contains("SAN"))
                     banco = "Santander";
-                else if (path.Contains("BNX"))
+                else if (fileName.Contains("BNX"))
                     banco = "Banamex";
                 // getBusinessName also writes the tax ID into the shared RFC field, so after
                 // loading several files RFC holds the last one's value.
-                string empresa = leerEstadosCuenta.getBusinessName(path, ref RFC);
+                string empresa = leerEstadosCuenta.getBusinessName(fileName, ref RFC);
                 DataRow row = dt.NewRow();
-                row["Documento"] = path;
+                row["Documento"] = fileName;
                 row["Empresa"] = empresa;
                 row["Banco"] = banco;
                 row["Estatus"] = "";
@@ -278,35 +277,35 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
                             {
                                 try
                                 {
-                                    Callback.FireEvent(new CLS_BackgroundResponseInfo() { StepCustom  = "UPDATEROW", IntValue = index, DecimalValue = porcentaje, MssgGral=String.Format("Leyendo") });
+                                    Callback.FireEvent(new CLS_BackgroundResponseInfo() { StepCustom  = "UPDATEROW", IntValue = index, DecimalValue = porcentaje, MssgGral="Leyendo" });
                                     string name = row["Documento"].ToString();
                                     porcentaje = 10;
-                                    Callback.FireEvent(new CLS_BackgroundResponseInfo() { StepCustom = "UPDATEROW", IntValue = index, DecimalValue = porcentaje, MssgGral = String.Format("Extrayendo") });
+                                    Callback.FireEvent(new CLS_BackgroundResponseInfo() { StepCustom = "UPDATEROW", IntValue = index, DecimalValue = porcentaje, MssgGral = "Extrayendo" });
                                     string textFinal = leerEstadosCuenta.Load(path);
                                     // An empty extraction is treated as no template for this
                                     // document; the row stays at 10 and the loop moves to the next
                                     // row.
                                     if (String.IsNullOrWhiteSpace(textFinal))
                                     {
-                                        Callback.FireEvent(new CLS_BackgroundResponseInfo() { StepCustom = "UPDATEROW", IntValue = index, DecimalValue = porcentaje, MssgGral = String.Format("No se definió una plantilla para el documento") });
+                                        Callback.FireEvent(new CLS_BackgroundResponseInfo() { StepCustom = "UPDATEROW", IntValue = index, DecimalValue = porcentaje, MssgGral = "No se definió una plantilla para el documento" });
                                         break;
                                     }
                                     porcentaje = 30;
                                     try
                                     {
-                                        Callback.FireEvent(new CLS_BackgroundResponseInfo() { StepCustom = "UPDATEROW", IntValue = index, DecimalValue = porcentaje, MssgGral = String.Format("Convirtiendo") });
+                                        Callback.FireEvent(new CLS_BackgroundResponseInfo() { StepCustom = "UPDATEROW", IntValue = index, DecimalValue = porcentaje, MssgGral = "Convirtiendo" });
                                         string estadosJson = leerEstadosCuenta.TextToJSON(textFinal).ToString();
                                         // "{}" is checked as well as blank text because the
                                         // conversion can yield an empty JSON object when nothing
                                         // was recognised.
                                         if (String.IsNullOrWhiteSpace(estadosJson) || estadosJson == "{}")
                                         {
-                                            Callback.FireEvent(new CLS_BackgroundResponseInfo() { StepCustom = "UPDATEROW", IntValue = index, DecimalValue = porcentaje, MssgGral = String.Format("El proceso de conversión no retornó datos") });
+                                            Callback.FireEvent(new CLS_BackgroundResponseInfo() { StepCustom = "UPDATEROW", IntValue = index, DecimalValue = porcentaje, MssgGral = "El proceso de conversión no retornó datos" });
                                             break;
                                         }
 
                                         porcentaje = 70;
-                                        Callback.FireEvent(new CLS_BackgroundResponseInfo() { StepCustom = "UPDATEROW", IntValue = index, DecimalValue = porcentaje, MssgGral = String.Format("Importando") });
+                                        Callback.FireEvent(new CLS_BackgroundResponseInfo() { StepCustom = "UPDATEROW", IntValue = index, DecimalValue = porcentaje, MssgGral = "Importando" });
 
                                         try
                                         {
@@ -328,23 +327,23 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
                                         }
                                         catch (Exception ex)
                                         {
-                                            Callback.FireEvent(new CLS_BackgroundResponseInfo() { StepCustom = "UPDATEROW", IntValue = index, DecimalValue = porcentaje, MssgGral = ex.Message.ToString() });
+                                            Callback.FireEvent(new CLS_BackgroundResponseInfo() { StepCustom = "UPDATEROW", IntValue = index, DecimalValue = porcentaje, MssgGral = ex.Message });
                                             break;
                                         }
 
                                         porcentaje = 100;
-                                        Callback.FireEvent(new CLS_BackgroundResponseInfo() { StepCustom = "UPDATEROW", IntValue = index, DecimalValue = porcentaje, MssgGral = String.Format("OK") });
+                                        Callback.FireEvent(new CLS_BackgroundResponseInfo() { StepCustom = "UPDATEROW", IntValue = index, DecimalValue = porcentaje, MssgGral = "OK" });
                                         break;
                                     }
                                     catch (Exception ex)
                                     {
-                                        Callback.FireEvent(new CLS_BackgroundResponseInfo() { StepCustom = "UPDATEROW", IntValue = index, DecimalValue = porcentaje, MssgGral = ex.Message.ToString() });
+                                        Callback.FireEvent(new CLS_BackgroundResponseInfo() { StepCustom = "UPDATEROW", IntValue = index, DecimalValue = porcentaje, MssgGral = ex.Message });
                                         break;
                                     }
                                 }
                                 catch (Exception ex)
                                 {
-                                    Callback.FireEvent(new CLS_BackgroundResponseInfo() { StepCustom = "UPDATEROW", IntValue = index, DecimalValue = porcentaje, MssgGral = ex.Message.ToString() });
+                                    Callback.FireEvent(new CLS_BackgroundResponseInfo() { StepCustom = "UPDATEROW", IntValue = index, DecimalValue = porcentaje, MssgGral = ex.Message });
                                 }
                             }
                         }
@@ -354,7 +353,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
                         // Per-row failures are reported on the row itself so one bad document does
                         // not stop the others; only an exception outside the row loop reaches the
                         // ERROR event.
-                        Callback.FireEvent(new CLS_BackgroundResponseInfo() { StepCustom = "UPDATEROW", IntValue = index, DecimalValue = porcentaje, MssgGral = ex.Message.ToString() });
+                        Callback.FireEvent(new CLS_BackgroundResponseInfo() { StepCustom = "UPDATEROW", IntValue = index, DecimalValue = porcentaje, MssgGral = ex.Message });
                     }
                 }
                 Callback.FireEvent(new CLS_BackgroundResponseInfo() { StepCustom = "FINISHED" });

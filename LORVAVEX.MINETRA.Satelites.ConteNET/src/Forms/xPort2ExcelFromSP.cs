@@ -67,20 +67,19 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
                 LoadingSplash = new CTRL_LoadingSplash(this, CTRL_LoadingSplash.eLoadingType.None,DevExpress.Utils.HorzAlignment.Center);
                 ProgressSplash = new CTRL_LoadingSplash(this, CTRL_LoadingSplash.eLoadingType.ProgressBar, DevExpress.Utils.HorzAlignment.Center);
                 ////Cargar años y meses
-                CLS_AniosBAL cLS_AniosBAL = new CLS_AniosBAL();
-                dtAnios = cLS_AniosBAL.GetSimpleHelpTable();
+                CLS_AniosBAL aniosBAL = new CLS_AniosBAL();
+                dtAnios = aniosBAL.GetSimpleHelpTable();
                 AñolookUpEdit.Properties.DataSource = dtAnios;
                 AñolookUpEdit.Properties.DisplayMember = "NumeroAnio";
                 AñolookUpEdit.Properties.ValueMember = "NumeroAnio";
-                CLS_MesesBAL cLS_MesesBAL = new CLS_MesesBAL();
-                dtMeses = cLS_MesesBAL.GetSimpleHelpTable();
+                CLS_MesesBAL mesesBAL = new CLS_MesesBAL();
+                dtMeses = mesesBAL.GetSimpleHelpTable();
                 MeslookUpEdit.Properties.DataSource = dtMeses;
                 MeslookUpEdit.Properties.DisplayMember = "NombreMes";
                 MeslookUpEdit.Properties.ValueMember = "NumeroMes";
                 CLS_TabEstInfo TabInfo = new CLS_TabEstInfo();
                 CLS_HELP Ayudas = new CLS_HELP();
-                CLS_BookInfo _BookInfo = new CLS_BookInfo();
-                _BookInfo = new CLS_Book().GetBook("gOrigen");
+                CLS_BookInfo _BookInfo = new CLS_Book().GetBook("gOrigen");
                 TabInfo.TableName = _BookInfo.HeaderTableName;
                 TabInfo.Field1 = "NOMBRE";
                 TabInfo.Field2 = "DESCRIPCION";
@@ -161,7 +160,6 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
                     Cursor = Cursors.Default;//Cambiando icono en running porcess
                     return;
                 }
-                finally { }
             }
         }
         private void VeriInicialbarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -173,7 +171,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
                 try
                 {
                     if (MessageBox.Show(
-                            string.Format("¿Desea iniciar el proceso de verificación?"),
+                            "¿Desea iniciar el proceso de verificación?",
                             "Seleccione una opción",
                             MessageBoxButtons.YesNo) == DialogResult.Yes)
                     {//Start Process
@@ -226,8 +224,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
                     StrValue = "Consultando Información."
                 });
                 int valor = DesgImpuestos ? 1 : 0;
-                DataTable dt = null;
-                dt = LoadInfo2Dt(valor);
+                DataTable dt = LoadInfo2Dt(valor);
                 if (dt != null && dt.Rows.Count > 0)
                 {
                     callback.FireEvent(new CLS_BackgroundResponseInfo
@@ -241,7 +238,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
                     callback.FireEvent(new CLS_BackgroundResponseInfo
                     {
                         StepCustom = "ERROR",
-                        MssgError = string.Format("AVISO: Información en el periodo seleccionado, no tiene registros.")
+                        MssgError = "AVISO: Información en el periodo seleccionado, no tiene registros."
                     });
                     return;
                 }
@@ -339,14 +336,12 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
         /// <returns>Un System.Data.DataTable.</returns>
         private System.Data.DataTable LoadInfo2Dt(int desgImp)
         {
-            System.Data.DataTable dtInfo = null;
             UUIDsSinAsignarBAL = new CLS_UUIDsSinAsignar_BAL();
             // The year is converted to int and the month to its name. Origin and receipt type are
             // passed as NOMBRE values, because NOMBRE is the ValueMember of both lookups.
-            dtInfo = UUIDsSinAsignarBAL.GetExecStoredProcedure(Convert.ToInt32(AñolookUpEdit.EditValue),
+            return UUIDsSinAsignarBAL.GetExecStoredProcedure(Convert.ToInt32(AñolookUpEdit.EditValue),
                 GetMonthName(Convert.ToInt32(MeslookUpEdit.EditValue)),
                 OrigenComplookUpEdit.EditValue.ToString(), TipoComplookUpEdit.EditValue.ToString(), desgImp);
-            return dtInfo;
         }
         /// <summary>
         /// Verifica si initial configuracion.
@@ -357,24 +352,24 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
             // Returns true only when the report procedure and all four tax functions exist, and it
             // stops at the first missing name. The initial verification button is enabled exactly
             // when this returns false.
-            CLS_Reports_BAL cLS_Reports_BAL = new CLS_Reports_BAL();
-            if (!cLS_Reports_BAL.verifyIfStoredExists("SP_RPT_REPORTECOMPROBANTES_GMAESTRASAT_2EXCEL"))
+            CLS_Reports_BAL reportsBAL = new CLS_Reports_BAL();
+            if (!reportsBAL.verifyIfStoredExists("SP_RPT_REPORTECOMPROBANTES_GMAESTRASAT_2EXCEL"))
             {
                 return false;
             }
-            else if (!cLS_Reports_BAL.verifyIfStoredExists("fnt_ObtenImpuestoRetenido_PorClaveImpuesto"))
+            else if (!reportsBAL.verifyIfStoredExists("fnt_ObtenImpuestoRetenido_PorClaveImpuesto"))
             {
                 return false;
             }
-            else if (!cLS_Reports_BAL.verifyIfStoredExists("fnt_ObtenImpuestosRetenidos"))
+            else if (!reportsBAL.verifyIfStoredExists("fnt_ObtenImpuestosRetenidos"))
             {
                 return false;
             }
-            else if (!cLS_Reports_BAL.verifyIfStoredExists("fnt_ObtenImpuestoTrasladado_PorClaveImpuesto"))
+            else if (!reportsBAL.verifyIfStoredExists("fnt_ObtenImpuestoTrasladado_PorClaveImpuesto"))
             {
                 return false;
             }
-            else if (!cLS_Reports_BAL.verifyIfStoredExists("fnt_ObtenIvaTrasladado"))
+            else if (!reportsBAL.verifyIfStoredExists("fnt_ObtenIvaTrasladado"))
             {
                 return false;
             }
@@ -382,13 +377,13 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
         }
         private void verifyDefault_StoredProcedures()
         {
-            CLS_Reports_BAL cLS_Reports_BAL = new CLS_Reports_BAL();
-            cLS_Reports_BAL.VerifyDefaultProceduresRepComprobantesgMaestra();
+            CLS_Reports_BAL reportsBAL = new CLS_Reports_BAL();
+            reportsBAL.VerifyDefaultProceduresRepComprobantesgMaestra();
         }
         private void verifyDefaultFunctions()
         {
-            CLS_Reports_BAL cLS_Reports_BAL = new CLS_Reports_BAL();
-            cLS_Reports_BAL.VerifyDefaultFunctionsImpuestos();
+            CLS_Reports_BAL reportsBAL = new CLS_Reports_BAL();
+            reportsBAL.VerifyDefaultFunctionsImpuestos();
         }
         /// <summary>
         /// Converts a 1-based column number to Excel column letters in bijective base 26, e.g. 1
@@ -397,20 +392,20 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
         /// </summary>
         public static string columna2Letra(int column)
         {
-            string text = "";
-            decimal num2 = column;
-            while (num2 > 0)
+            string letters = "";
+            decimal remaining = column;
+            while (remaining > 0)
             {
                 // Subtracting 1 first maps the remainder to 0..25, so 26 gives 'Z' instead of
                 // rolling over. For 28, (28 - 1) % 26 = 1 gives 'B'.
-                decimal num3 = (num2 - 1) % 26;
-                text = ((char)(num3 + 65)).ToString() + text;
+                decimal letterIndex = (remaining - 1) % 26;
+                letters = ((char)(letterIndex + 'A')).ToString() + letters;
                 // Removes the letter just emitted and shifts down one place. The subtraction
                 // leaves a multiple of 26, so the division is exact: (28 - 2) / 26 = 1, which then
                 // gives 'A'.
-                num2 = (num2 - (num3 + 1)) / 26;
+                remaining = (remaining - (letterIndex + 1)) / 26;
             }
-            return text;
+            return letters;
         }
 
         /// <summary>
@@ -545,15 +540,15 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
                                         new CellFormat{ BorderId = 1 },
                                     })
                                 };
-                                // Despite its name this counts rows. It becomes the 1-based "r"
-                                // attribute of each row: 1 for the header and 2 onward for data,
-                                // so data row n is written as row n + 1.
-                                int cols = 1;
+                                // The row number is the 1-based "r" attribute of each row: 1 for
+                                // the header and 2 onward for data, so data row n is written as
+                                // row n + 1.
+                                int rowNumber = 1;
                                 List<string> cabecera = new List<string>();
                                 foreach (DataColumn dtColumnCabecera in dt.Columns)
                                     cabecera.Add(dtColumnCabecera.ColumnName);
                                 List<OpenXmlAttribute> oxa = new List<OpenXmlAttribute>();
-                                oxa.Add(new OpenXmlAttribute("r", null, cols.ToString()));
+                                oxa.Add(new OpenXmlAttribute("r", null, rowNumber.ToString()));
                                 writer.WriteStartElement(new Row(), oxa);
                                 foreach (string colCabecera in cabecera)
                                 {
@@ -566,7 +561,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
                                     writer.WriteEndElement();
                                 }
                                 writer.WriteEndElement();
-                                cols++;
+                                rowNumber++;
 
                                 foreach (DataRow RowData in dt.Rows)
                                 {
@@ -575,9 +570,9 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
                                     // and the last one reports 200 * 100 / 200 = 100, using integer
                                     // division. The loop body only runs when there are rows, so the
                                     // divisor is never zero.
-                                    ProgressSplash.SetProgressValue((((cols - 1) * 100 / dt.Rows.Count)));
+                                    ProgressSplash.SetProgressValue((((rowNumber - 1) * 100 / dt.Rows.Count)));
                                     oxa = new List<OpenXmlAttribute>();
-                                    oxa.Add(new OpenXmlAttribute("r", null, cols.ToString()));
+                                    oxa.Add(new OpenXmlAttribute("r", null, rowNumber.ToString()));
                                     writer.WriteStartElement(new Row(), oxa);
                                     foreach (string colCabecera in cabecera)
                                     {
@@ -593,7 +588,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
                                         {
                                             cell.DataType = CellValues.String;
                                             cell.StyleIndex = 4;
-                                            value = string.IsNullOrWhiteSpace(value) ? string.Empty : value.ToString();
+                                            value = string.IsNullOrWhiteSpace(value) ? string.Empty : value;
                                             writer.WriteStartElement(cell);
                                             writer.WriteElement(new DocumentFormat.OpenXml.Spreadsheet.CellValue(value));                                                                                        
                                         }
@@ -644,7 +639,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
                                         writer.WriteEndElement();
                                     }
                                     writer.WriteEndElement();
-                                    cols++;
+                                    rowNumber++;
                                     // Lets the form repaint and the progress bar move between rows
                                     // while the export runs inside this handler.
                                     Application.DoEvents();
@@ -681,7 +676,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
                             });
 
                             if (MessageBox.Show(
-                                    string.Format("Información exportada, ¿desea abrir el archivo Excel?\n"),
+                                    "Información exportada, ¿desea abrir el archivo Excel?\n",
                                     "Seleccione una opción",
                                     MessageBoxButtons.YesNo) == DialogResult.Yes)
                             {
@@ -732,7 +727,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms
                             wb.SaveAs(filename);
                             LoadingSplash.Hide();
                             if (MessageBox.Show(
-                                    string.Format("Información exportada, ¿desea abrir el archivo Excel?\n"),
+                                    "Información exportada, ¿desea abrir el archivo Excel?\n",
                                     "Seleccione una opción",
                                     MessageBoxButtons.YesNo) == DialogResult.Yes)
                             {
