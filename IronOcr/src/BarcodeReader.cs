@@ -21,7 +21,7 @@ internal static class BarcodeReader
 		}
 		List<OcrResult.OcrBarcode> list = new List<OcrResult.OcrBarcode>();
 		MultiFormatReader reader = new MultiFormatReader();
-		Dictionary<DecodeHintType, object> dictionary = new Dictionary<DecodeHintType, object>
+		Dictionary<DecodeHintType, object> hints = new Dictionary<DecodeHintType, object>
 		{
 			{
 				DecodeHintType.TRY_HARDER,
@@ -30,36 +30,36 @@ internal static class BarcodeReader
 		};
 		GenericMultipleBarcodeReader genericMultipleBarcodeReader = new GenericMultipleBarcodeReader(reader);
 		Bitmap bitmap = image.ToBitmap();
-		Result[] array;
+		Result[] results;
 		try
 		{
 			BinaryBitmap binaryBitmap = new BinaryBitmap(new HybridBinarizer(new BitmapLuminanceSource(bitmap)));
-			array = genericMultipleBarcodeReader.decodeMultiple(binaryBitmap, dictionary);
+			results = genericMultipleBarcodeReader.decodeMultiple(binaryBitmap, hints);
 		}
 		finally
 		{
 			// The bitmap is disposed right after decoding; the results hold points and text only.
 			if (bitmap != null)
 			{
-				((IDisposable)bitmap).Dispose();
+				bitmap.Dispose();
 			}
 		}
 		// When nothing decodes, page.Barcodes is left as it was.
-		if (array != null)
+		if (results != null)
 		{
-			int j = 0;
+			int barcodeNumber = 0;
 			OcrResult.OcrBarcode ocrBarcode;
-			foreach (Result result in array)
+			foreach (Result result in results)
 			{
-				j++;
+				barcodeNumber++;
 				ResultPoint[] resultPoints = result.ResultPoints;
-				double minX = (double)(from p in resultPoints
+				double minX = (from p in resultPoints
 				select p.X).Min();
-				double minY = (double)(from p in resultPoints
+				double minY = (from p in resultPoints
 				select p.Y).Min();
-				double maxX = (double)(from p in resultPoints
+				double maxX = (from p in resultPoints
 				select p.X).Max();
-				double maxY = (double)(from p in resultPoints
+				double maxY = (from p in resultPoints
 				select p.Y).Max();
 				double width = maxX - minX;
 				double height = maxY - minY;
@@ -80,18 +80,16 @@ internal static class BarcodeReader
 				height += padding;
 				minX -= padding / 2.0;
 				minY -= padding / 2.0;
-				BarcodeFormat barcodeFormat = result.BarcodeFormat;
-				string text = result.Text;
 				ocrBarcode = new OcrResult.OcrBarcode
 				{
 					OwnerPage = page
 				};
 				ocrBarcode.Location = new Rectangle((int)minX, (int)minY, (int)width, (int)height);
 				// This cast keeps the numeric value, so the two format enums must share values.
-				ocrBarcode.Format = (OcrResult.OcrBarcode.BarcodeFormat)barcodeFormat;
-				ocrBarcode.Value = text;
+				ocrBarcode.Format = (OcrResult.OcrBarcode.BarcodeFormat)result.BarcodeFormat;
+				ocrBarcode.Value = result.Text;
 				// Numbers start at 1 and follow decode order.
-				ocrBarcode.BarcodeNumber = j;
+				ocrBarcode.BarcodeNumber = barcodeNumber;
 				list.Add(ocrBarcode);
 			}
 			if (page.Barcodes == null)

@@ -136,7 +136,7 @@ namespace IronOcr
                     Console.WriteLine(y.gm(2127596600) + filepath + y.gm(2127594468));
                 }
             }
-            return RecognizePages(((IEnumerable<MagickImage>)pages).Where((x) => x != null), null, 4);
+            return RecognizePages(pages.Where((x) => x != null), null, 4);
         }
 
 
@@ -611,19 +611,19 @@ namespace IronOcr
                         if (Ocr_Image_Clone.Height >= 400)
                         {
                             // Image is a full document
-                            Result = ReadDocument((Bitmap)page.ToBitmap(), Ocr_Image_Clone, CropArea);
+                            Result = ReadDocument(page.ToBitmap(), Ocr_Image_Clone, CropArea);
                         }
                         else
                         {
                             // Image is probably a figure snippet
-                            Result = ReadSnippet((Bitmap)page.ToBitmap(), Ocr_Image_Clone);
+                            Result = ReadSnippet(page.ToBitmap(), Ocr_Image_Clone);
                         }
                         break;
                     case InputTypes.Document:
-                        Result = ReadDocument((Bitmap)page.ToBitmap(), Ocr_Image_Clone, CropArea);
+                        Result = ReadDocument(page.ToBitmap(), Ocr_Image_Clone, CropArea);
                         break;
                     case InputTypes.Snippet:
-                        Result = ReadSnippet((Bitmap)page.ToBitmap(), Ocr_Image_Clone);
+                        Result = ReadSnippet(page.ToBitmap(), Ocr_Image_Clone);
                         break;
                 }
 
