@@ -60,12 +60,12 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.UseControl
 
                 if (_Highlightcolor.ToArgb() != 0)
                 {
-                    Color Color = _Highlightcolor;
+                    Color shownColor = _Highlightcolor;
                     if ((_Highlightcolor.ToArgb() != Color.Transparent.ToArgb()) && (_Highlightcolor.ToArgb() != Color.White.ToArgb()))
                     {
-                        Color = Color.FromArgb(120, _Highlightcolor);
+                        shownColor = Color.FromArgb(120, _Highlightcolor);
                     }
-                    TextLabel.BackColor = Color;
+                    TextLabel.BackColor = shownColor;
                 }
                 else
                 {
@@ -82,22 +82,22 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.UseControl
             get { return _Backgroundcolor; }
             set
             {
-                Color Color = value;
+                Color color = value;
 
-                if (Color.ToArgb() != 0)
+                if (color.ToArgb() != 0)
                 {
-                    Color aux = Color;
-                    if ((Color.ToArgb() != Color.White.ToArgb()) && (Color.ToArgb() != Color.Transparent.ToArgb()))
-                        aux = Color.FromArgb(120, Color);
+                    Color shownColor = color;
+                    if ((color.ToArgb() != Color.White.ToArgb()) && (color.ToArgb() != Color.Transparent.ToArgb()))
+                        shownColor = Color.FromArgb(120, color);
 
-                    BackgroundPanel.BackColor = aux;
+                    BackgroundPanel.BackColor = shownColor;
                 }
                 else
                 {
-                    Color = Color.Transparent;
-                    BackgroundPanel.BackColor = Color;
+                    color = Color.Transparent;
+                    BackgroundPanel.BackColor = color;
                 }
-                _Backgroundcolor = Color;
+                _Backgroundcolor = color;
             }
         }
         private Color _RowColorUnderline = Color.Transparent;
