@@ -84,6 +84,7 @@ namespace ConteNET.Tests
                 IXLWorksheet sheet = book.Worksheet(1);
                 Assert.Equal("Hoja1", sheet.Name);
                 Assert.Equal("Total", sheet.Cell(1, 3).GetString());
+                Assert.Equal("A1:C1", sheet.AutoFilter.Range.RangeAddress.ToStringRelative());
                 Assert.Equal("U2", sheet.Cell(3, 1).GetString());
                 Assert.Equal(new DateTime(2021, 3, 5), sheet.Cell(2, 2).GetDateTime());
                 Assert.Equal(1060.25, sheet.Cell(2, 3).GetDouble());
