@@ -330,7 +330,7 @@ namespace LORVAVEX.MINETRA.Satelites.ConteNET.WinForms.Forms.PDFUtility
 			dt_positions.Columns.Add("Id", typeof(int));
 			dt_positions.Columns.Add("Name", typeof(string));
 
-			for (int x = 0, loopTo = data.Length - 1; x <= loopTo; x++)
+			for (int x = 0; x < data.Length; x++)
 				dt_positions.Rows.Add(x, data[x]);
 
 			this.PositionMarkcomboBoxEdit.Properties.Items.AddRange(data);
